@@ -1,0 +1,487 @@
+using System;
+using System.Data.OracleClient;
+using System.Data;
+
+namespace Valnomex.DataAccess
+{
+    /// <summary>
+    /// Oracle的数据访问类，数据访问类，封装了Oracle数据库中
+    /// 数据访问常见方式。
+    /// </summary>
+    internal class OracleDataAccess : IDataAccess
+    {
+        private OracleConnection con;
+        private OracleTransaction transaction;
+        private OracleDataAdapter sda;
+
+        /// <summary>
+        /// 数据库连接字符串
+        /// </summary>
+        public string ConnectionString
+        {
+            get { return strConnection; }
+            set
+            {
+                if (con != null)
+                    con.Close();
+                strConnection = value;
+            }
+        }
+        private bool IsUpdate = false;
+
+        /// <summary>
+		/// 是否开始事务
+		/// </summary>
+		private bool isTransaction = false;
+
+        private string strConnection = "";
+
+        #region 构造函数
+        public OracleDataAccess()
+        {
+            isTransaction = false;
+        }
+        public OracleDataAccess(string connectionString)
+        {
+            isTransaction = false;
+            strConnection = connectionString;
+        }
+        public OracleDataAccess(bool beginTransaction)
+        {
+            isTransaction = beginTransaction;
+        }
+        public OracleDataAccess(bool beginTransaction, string connectionString)
+        {
+            isTransaction = beginTransaction;
+            strConnection = connectionString;
+        }
+        #endregion
+
+        #region  检查某张数据表中是否有该记录
+        /// <summary>
+        ///  检查某张数据表中是否有该记录, 返回 True 或 False
+        /// </summary>
+        /// <param name="tableName">数据表名</param>
+        /// <param name="where">条件</param>
+        public bool DataExists(string tableName, string where)
+        {
+            //只查询伪列Rownum，减少查询的数据量
+            string SQLString = "SELECT Rownum FROM " + tableName + " " + where;
+            OracleDataReader dataReader;
+            this.RunSQL(SQLString, out dataReader);
+            if (dataReader.HasRows)
+            {
+                dataReader.Close();
+                dataReader.Dispose();
+                Close();
+                return true;
+            }
+            else
+            {
+                dataReader.Close();
+                dataReader.Dispose();
+                Close();
+                return false;
+            }
+        }
+        #endregion
+
+        #region 简化操作，返回一个字符串
+
+
+
+        public string GetValue(string sql)
+        {
+            this.Open();
+            sql = sql.Replace("''", "null");
+
+            OracleCommand command = new OracleCommand(sql, con);
+            command.CommandType = CommandType.Text;
+            object temp = command.ExecuteScalar();
+
+            if (temp != null)
+                return temp.ToString();
+            return "";
+        }
+        #endregion
+
+        #region 存储过程或Sql语句执行
+
+        #region 执行存储过程
+        /// <summary>
+        /// 利用 OracleCommand 对象执行不返回数据集的存储过程
+        /// </summary>
+        /// <param name="procName">存储过程名称</param>
+        public int RunProc(string procName)
+        {
+            IDataParameter[] prams = null;
+            OracleCommand cmd = CreateCommand(procName, ref prams);
+            object temp = cmd.ExecuteScalar();
+
+            if (!isTransaction)
+                Close();
+            if (temp != null)
+                return Convert.ToInt32(temp);
+            return 0;
+        }
+
+        /// <summary>
+        /// 利用 OracleCommand 对象执行带参数的不返回数据集的存储过程
+        /// </summary>
+        /// <param name="procName">存储过程名称</param>
+        /// <param name="prams">参数数组</param>
+        public int RunProc(string procName, ref IDataParameter[] prams)
+        {
+            OracleCommand cmd = CreateCommand(procName, ref prams);
+
+            object temp = cmd.ExecuteScalar();
+
+            if (!isTransaction)
+                Close();
+            if (temp != null)
+                return Convert.ToInt32(temp);
+            return 0;
+
+        }
+        #endregion
+
+        #region 执行 SQL 语句返回数据集
+        /// <summary>
+        /// 带参数执行返回一个数据串读取器
+        /// </summary>
+        /// <param name="procName">存储过程名称</param>
+        /// <param name="prams">存储过程参数</param>
+        /// <param name="dataReader">out 数据串读取器</param>
+        public void RunProc(string procName, ref IDataParameter[] prams, out OracleDataReader dataReader)
+        {
+            OracleCommand cmd = CreateCommand(procName, ref prams);
+            dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            if (!isTransaction)
+                Close();
+        }
+
+        /// <summary>
+        /// 执行 SQL 语句，返回一个数据集
+        /// </summary>
+        /// <param name="procName">存储过程名称</param>
+        public void RunProc(string procName, ref IDataParameter[] prams, out DataSet ds)
+        {
+            OracleCommand cmd = CreateCommand(procName, ref prams);
+            sda = new OracleDataAdapter(cmd);
+            ds = new DataSet();
+            sda.Fill(ds);
+
+            if (!isTransaction)
+                Close();
+        }
+
+        /// <summary>
+        /// 执行 SQL 语句，返回一个数据集表
+        /// </summary>
+        /// <param name="procName">存储过程名称</param>
+        public void RunProc(string procName, ref IDataParameter[] prams, out DataTable dt)
+        {
+            OracleCommand cmd = CreateCommand(procName, ref prams);
+            sda = new OracleDataAdapter(cmd);
+            dt = new DataTable();
+            sda.Fill(dt);
+
+            if (!isTransaction)
+                Close();
+        }
+        #endregion
+
+        #endregion
+
+        #region 直接执行SQL语句
+
+        #region 执行 无返回数据集的Sql 语句
+        /// <summary>
+        /// 执行Sql语句，返回影响的记录数
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <returns>影响的记录数</returns>
+        public int RunSql(string sql)
+        {
+            Open();
+            sql = sql.Replace("''", "null");
+
+            OracleCommand cmd = new OracleCommand(sql, con);
+            cmd.CommandType = CommandType.Text;
+            if (transaction != null && isTransaction)
+                    cmd.Transaction = transaction;
+            object temp = cmd.ExecuteNonQuery();
+
+            if (!isTransaction)
+                Close();
+            if (temp != null)
+                return Convert.ToInt32(temp);
+            else
+                return 0;
+        }
+
+        #endregion
+
+        #region 执行 返回数据集的Sql 语句
+        /// <summary>
+        /// 执行返回值为一个数据集表的 带参数的 Sql 语句
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <param name="prams">参数数组</param>
+        public DataTable RunSql(string sql, ref IDataParameter[] prams)
+        {
+            sql = sql.Replace("''", "null");
+            OracleCommand cmd = CreateCommand(sql, ref prams);
+            cmd.CommandType = CommandType.Text;
+            sda = new OracleDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            sda.Fill(dt);
+            
+            return dt;
+        }
+
+        /// <summary>
+        /// 执行返回值为一个数据集的 Sql 语句
+        /// </summary>
+        /// <param name="sql">Sql语句</param>
+        /// <param name="dataReader">数据集</param>
+        private void RunSQL(string sql, out OracleDataReader dataReader)
+        {
+            Open();
+            sql = sql.Replace("''", "null");
+
+            OracleCommand cmd = new OracleCommand(sql, con);
+            cmd.CommandType = CommandType.Text;
+
+            if (transaction != null && isTransaction)
+                cmd.Transaction = transaction;
+
+            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+        }
+
+        /// <summary>
+        /// 获取一个数据读取器
+        /// </summary>
+        /// <param name="sql"></param>
+        /// <returns></returns>
+        public System.Data.IDataReader GetDataReader(string sql)
+        {
+            Open();
+            sql = sql.Replace("''", "null");
+            IDataReader dataReader;
+            OracleCommand cmd = new OracleCommand(sql, con);
+            cmd.CommandType = CommandType.Text;
+            if (transaction != null && isTransaction)
+                cmd.Transaction = transaction;
+
+            dataReader = cmd.ExecuteReader(CommandBehavior.SingleRow);
+
+            return dataReader;
+        }
+
+        /// <summary>
+        /// 执行返回值为一个数据集的 Sql 语句
+        /// </summary>
+        /// <param name="sql">Sql语句</param>
+        /// <param name="dataReader">数据集</param>
+        public void RunSql(string sql, out DataSet ds)
+        {
+            RunSql(sql, out ds, false);
+        }
+        /// <summary>
+        /// 执行返回值为一个数据集的 Sql 语句
+        /// </summary>
+        /// <param name="sql">Sql语句</param>
+        /// <param name="ds">数据集</param>
+        /// <param name="isUpdate">结果数据集是否提供给外部更改</param>
+        public void RunSql(string sql, out DataSet ds, bool isUpdate)
+        {
+            Open();
+            sql = sql.Replace("''", "null");
+
+            OracleCommand cmd = new OracleCommand(sql, con);
+            cmd.CommandType = CommandType.Text;
+            if (transaction != null && isTransaction)
+                cmd.Transaction = transaction;
+            sda = new OracleDataAdapter(cmd);
+            if (isUpdate)
+            {
+                OracleCommandBuilder cb = new OracleCommandBuilder(sda);
+                IsUpdate = isUpdate;
+            }
+            ds = new DataSet();
+            sda.Fill(ds);
+            if (!isTransaction)
+                Close();
+        }
+
+        /// <summary>
+        /// 执行返回值为一个数据集表的 Sql 语句
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <param name="dataReader">数据集表</param>
+        public void RunSql(string sql, out DataTable dt)
+        {
+            RunSql(sql, out dt, false);
+
+        }
+
+        /// <summary>
+        /// 执行返回值为一个数据集表的 Sql 语句
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <param name="dataReader">数据集表</param>
+        /// <param name="isUpdate">结果数据集是否提供给外部更改</param>
+        public void RunSql(string sql, out DataTable dt, bool isUpdate)
+        {
+            Open();
+            sql = sql.Replace("''", "null");
+
+            OracleCommand cmd = new OracleCommand(sql, con);
+            cmd.CommandType = CommandType.Text;
+            if (transaction != null && isTransaction)
+                cmd.Transaction = transaction;
+            sda = new OracleDataAdapter(cmd);
+            OracleCommandBuilder cb = null;
+            if (isUpdate)
+            {
+                cb = new OracleCommandBuilder(sda);
+                IsUpdate = isUpdate;
+            }
+
+            dt = new DataTable();
+            sda.Fill(dt);
+            if (!isTransaction)
+                Close();
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Update操作
+
+        /// <summary>
+        ///更新操作
+        /// </summary>
+        /// <param name="dt">要更新的数据集表</param>
+        public void Update(DataTable dt)
+        {
+            if (!IsUpdate)
+                throw new Exception("Update方法必须要先执行了RunSQL方法并设了参数isUpdate＝true才有效");
+            sda.Update(dt);
+        }
+
+        /// <summary>
+        /// 更新操作
+        /// </summary>
+        /// <param name="ds">要更新的数据集</param>
+        public void Update(DataSet ds, string TableName)
+        {
+            if (!IsUpdate)
+                throw new Exception("Update方法必须要先执行了RunSQL方法并设了参数isUpdate＝true才有效");
+            sda.Update(ds, TableName);
+        }
+
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+		/// 创建一个命令对象
+		/// </summary>
+		/// <param name="procName">过程名</param>
+		/// <param name="prams">参数列表</param>
+		/// <returns></returns>
+		private OracleCommand CreateCommand(string procName, ref IDataParameter[] prams)
+		{
+			this.Open();
+			OracleCommand cmd = new OracleCommand(procName, con);
+            cmd.CommandType = CommandType.StoredProcedure;
+            if (transaction != null && isTransaction)
+                cmd.Transaction = transaction;
+			if (prams != null)
+			{
+				foreach (IDataParameter parameter in prams)
+					cmd.Parameters.Add((object)(parameter));
+			}
+			return cmd;
+		}
+
+		/// <summary>
+		/// 打开连接
+		/// </summary>
+		private  void Open()
+		{
+			if (con == null)
+			{
+			    if (strConnection == string.Empty)
+					con = new OracleConnection(ConnectionText.OracleText);
+				else
+					con = new OracleConnection(strConnection);
+			}
+			if (con.State == ConnectionState.Closed)
+			{
+				if (strConnection ==  string.Empty)
+					con.ConnectionString = ConnectionText.OracleText;
+				else
+					con.ConnectionString = strConnection;
+				
+				con.Open();
+				if (isTransaction)
+				{
+					transaction = con.BeginTransaction();
+				}
+			}
+        }
+
+        #endregion
+
+        #region 释放资源
+
+        /// <summary>
+        /// 释放资源
+        /// </summary>
+        public void Dispose()
+        {
+            if (con != null)
+            {
+                con.Dispose();
+                con = null;
+            }
+        }
+
+        #endregion
+
+        #region 关闭连接
+
+        /// <summary>
+        /// 关闭连接
+        /// </summary>
+        public void Close()
+        {
+            if (con != null)
+            {
+                con.Close();
+                this.Dispose();
+            }
+            
+        }
+
+        /// <summary>
+        /// 关闭连接
+        /// </summary>
+        /// <param name="commit">是否执行事物操作</param>
+        public void Close(bool commit)
+        {
+            if (transaction != null)
+            {
+                if (commit)
+                    transaction.Commit();
+                else
+                    transaction.Rollback();
+            }
+            Close();
+        }
+        #endregion
+    }
+}
