@@ -6,6 +6,7 @@ using Xunit;
 
 namespace BuildLandOffer.Tests
 {
+    [Collection("database")]
     public class DataAccessTests
     {
         [Fact]
