@@ -12,7 +12,7 @@ namespace BuildLandBusiness
         /// <summary>
         /// 执行带参数的查询，参数按 ? 的顺序传入
         /// </summary>
-        internal static DataTable Query(string sql, params object[] values)
+        public static DataTable Query(string sql, params object[] values)
         {
             IDataParameter[] prams = DataFactory.GetParameter(DatabaseType.Access, values.Length);
             for (int i = 0; i < values.Length; i++)
@@ -26,7 +26,7 @@ namespace BuildLandBusiness
         /// <summary>
         /// 执行带参数的增删改语句
         /// </summary>
-        internal static void Execute(string sql, params object[] values)
+        public static void Execute(string sql, params object[] values)
         {
             Query(sql, values);
         }
