@@ -201,30 +201,35 @@ namespace BuildLandOffer
             this.全图ToolStripMenuItem.Name = "全图ToolStripMenuItem";
             this.全图ToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.全图ToolStripMenuItem.Text = "全图";
+            this.全图ToolStripMenuItem.Click += new System.EventHandler(this.全图ToolStripMenuItem_Click);
             // 
             // 全图ToolStripMenuItem1
             // 
             this.全图ToolStripMenuItem1.Name = "全图ToolStripMenuItem1";
             this.全图ToolStripMenuItem1.Size = new System.Drawing.Size(180, 22);
             this.全图ToolStripMenuItem1.Text = "全图(突显选中图形)";
+            this.全图ToolStripMenuItem1.Click += new System.EventHandler(this.全图ToolStripMenuItem1_Click);
             // 
             // 选中点的图形ToolStripMenuItem
             // 
             this.选中点的图形ToolStripMenuItem.Name = "选中点的图形ToolStripMenuItem";
             this.选中点的图形ToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.选中点的图形ToolStripMenuItem.Text = "选中点的图形";
+            this.选中点的图形ToolStripMenuItem.Click += new System.EventHandler(this.选中点的图形ToolStripMenuItem_Click);
             // 
             // 全图突显选中的点ToolStripMenuItem
             // 
             this.全图突显选中的点ToolStripMenuItem.Name = "全图突显选中的点ToolStripMenuItem";
             this.全图突显选中的点ToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.全图突显选中的点ToolStripMenuItem.Text = "全图(突显选中的点)";
+            this.全图突显选中的点ToolStripMenuItem.Click += new System.EventHandler(this.全图突显选中的点ToolStripMenuItem_Click);
             // 
             // 临近点的图形ToolStripMenuItem
             // 
             this.临近点的图形ToolStripMenuItem.Name = "临近点的图形ToolStripMenuItem";
             this.临近点的图形ToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.临近点的图形ToolStripMenuItem.Text = "临近点的图形...";
+            this.临近点的图形ToolStripMenuItem.Click += new System.EventHandler(this.临近点的图形ToolStripMenuItem_Click);
             // 
             // dgvLandDetail
             // 
@@ -271,9 +276,16 @@ namespace BuildLandOffer
             dataGridViewCellStyle4.SelectionBackColor = System.Drawing.Color.Black;
             this.dgvLandDetail.RowsDefaultCellStyle = dataGridViewCellStyle4;
             this.dgvLandDetail.RowTemplate.DefaultCellStyle.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(117)))), ((int)(((byte)(173)))), ((int)(((byte)(230)))));
-            this.dgvLandDetail.RowTemplate.Height = 18;
+            // Under Mono the 宋体 fallback font needs one more pixel, or the cells draw no text.
+            this.dgvLandDetail.RowTemplate.Height = 19;
             this.dgvLandDetail.Size = new System.Drawing.Size(830, 401);
             this.dgvLandDetail.TabIndex = 5;
+            this.dgvLandDetail.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dgvLandDetail_ColumnWidthChanged);
+            this.dgvLandDetail.CurrentCellChanged += new System.EventHandler(this.dgvLandDetail_CurrentCellChanged);
+            this.dgvLandDetail.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgvLandDetail_DataError);
+            this.dgvLandDetail.Scroll += new System.Windows.Forms.ScrollEventHandler(this.dgvLandDetail_Scroll);
+            this.dgvLandDetail.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dgvLandDetail_UserDeletedRow);
+            this.dgvLandDetail.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dgvLandDetail_UserDeletingRow);
             // 
             // contextMenuStrip1
             // 
@@ -293,42 +305,49 @@ namespace BuildLandOffer
             this.AddToolStripMenuItem.Name = "AddToolStripMenuItem";
             this.AddToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.AddToolStripMenuItem.Text = "增加";
+            this.AddToolStripMenuItem.Click += new System.EventHandler(this.AddToolStripMenuItem_Click);
             // 
             // DelToolStripMenuItem
             // 
             this.DelToolStripMenuItem.Name = "DelToolStripMenuItem";
             this.DelToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.DelToolStripMenuItem.Text = "删除";
+            this.DelToolStripMenuItem.Click += new System.EventHandler(this.DelToolStripMenuItem_Click);
             // 
             // HeToolStripMenuItem
             // 
             this.HeToolStripMenuItem.Name = "HeToolStripMenuItem";
             this.HeToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.HeToolStripMenuItem.Text = "设置为一组";
+            this.HeToolStripMenuItem.Click += new System.EventHandler(this.HeToolStripMenuItem_Click);
             // 
             // SearchToolStripMenuItem
             // 
             this.SearchToolStripMenuItem.Name = "SearchToolStripMenuItem";
             this.SearchToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.SearchToolStripMenuItem.Text = "查找点号";
+            this.SearchToolStripMenuItem.Click += new System.EventHandler(this.SearchToolStripMenuItem_Click);
             // 
             // 追加粘贴表格ToolStripMenuItem
             // 
             this.追加粘贴表格ToolStripMenuItem.Name = "追加粘贴表格ToolStripMenuItem";
             this.追加粘贴表格ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.追加粘贴表格ToolStripMenuItem.Text = "追加粘贴表格";
+            this.追加粘贴表格ToolStripMenuItem.Click += new System.EventHandler(this.追加粘贴表格ToolStripMenuItem_Click);
             // 
             // 插入粘贴表格ToolStripMenuItem
             // 
             this.插入粘贴表格ToolStripMenuItem.Name = "插入粘贴表格ToolStripMenuItem";
             this.插入粘贴表格ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.插入粘贴表格ToolStripMenuItem.Text = "插入粘贴表格";
+            this.插入粘贴表格ToolStripMenuItem.Click += new System.EventHandler(this.插入粘贴表格ToolStripMenuItem_Click);
             // 
             // 复制表格数据ToolStripMenuItem
             // 
             this.复制表格数据ToolStripMenuItem.Name = "复制表格数据ToolStripMenuItem";
             this.复制表格数据ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
             this.复制表格数据ToolStripMenuItem.Text = "复制表格数据";
+            this.复制表格数据ToolStripMenuItem.Click += new System.EventHandler(this.复制表格数据ToolStripMenuItem_Click);
             // 
             // txtMapNo
             // 
@@ -452,6 +471,7 @@ namespace BuildLandOffer
             this.imageButtonEx1.TabIndex = 36;
             this.imageButtonEx1.TabStop = false;
             this.imageButtonEx1.Visible = false;
+            this.imageButtonEx1.Click += new System.EventHandler(this.imageButtonEx1_Click);
             // 
             // btnDel
             // 
@@ -463,6 +483,7 @@ namespace BuildLandOffer
             this.btnDel.TabStop = false;
             this.toolTip1.SetToolTip(this.btnDel, "删除记录");
             this.btnDel.Click += new System.EventHandler(this.btnDel_Click);
+            this.btnDel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnDel_MouseMove);
             // 
             // label1
             // 
@@ -485,6 +506,7 @@ namespace BuildLandOffer
             this.btnAdd.TabStop = false;
             this.toolTip1.SetToolTip(this.btnAdd, "增加记录");
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+            this.btnAdd.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnAdd_MouseMove);
             // 
             // label9
             // 
@@ -506,6 +528,7 @@ namespace BuildLandOffer
             this.btnBorderLength.TabStop = false;
             this.toolTip1.SetToolTip(this.btnBorderLength, "反算边长");
             this.btnBorderLength.Click += new System.EventHandler(this.btnBorderLength_Click);
+            this.btnBorderLength.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnBorderLength_MouseMove);
             // 
             // cbxLand
             // 
@@ -527,6 +550,7 @@ namespace BuildLandOffer
             this.btnArea.TabStop = false;
             this.toolTip1.SetToolTip(this.btnArea, "计算面积");
             this.btnArea.Click += new System.EventHandler(this.btnArea_Click);
+            this.btnArea.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnArea_MouseMove);
             // 
             // label2
             // 
@@ -548,6 +572,7 @@ namespace BuildLandOffer
             this.btnSearch.TabStop = false;
             this.toolTip1.SetToolTip(this.btnSearch, "查找点号");
             this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            this.btnSearch.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btnSearch_MouseMove);
             // 
             // label6
             // 
@@ -1376,7 +1401,7 @@ namespace BuildLandOffer
 
             // Rings are read back from the database, not from the grid, so unsaved edits to the
             // grid do not affect the computed area.
-            DataTable dt = CurrencyFunction.GetCurrentData("BL_Land_Detail", "MATERIAL", "Pid", rowId);
+            DataTable dt = CurrencyFunction.GetCurrentData("BLBH_Land_Detail", "MATERIAL", "Pid", rowId);
             int count = dt.Rows.Count;
             int[] bh = new int[count];
             double[] mj = new double[count];
@@ -1387,7 +1412,7 @@ namespace BuildLandOffer
             for (int i = 0; i < count; i++)
             {
                 bh[i] = int.Parse(dt.Rows[i]["MATERIAL"].ToString());
-                bhDv[i] = CurrencyFunction.GetCurrentData("BL_Land_Detail", "MATERIAL", "Pid", int.Parse(dt.Rows[i]["MATERIAL"].ToString()), rowId);
+                bhDv[i] = CurrencyFunction.GetCurrentData("BLBH_Land_Detail", "MATERIAL", "Pid", int.Parse(dt.Rows[i]["MATERIAL"].ToString()), rowId);
                 // Any ring with fewer than three points stops the whole computation, and
                 // txtPlotArea keeps its previous value.
                 if (bhDv[i].Rows.Count < 3)
