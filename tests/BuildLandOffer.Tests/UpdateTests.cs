@@ -34,6 +34,8 @@ namespace BuildLandOffer.Tests
             ProgressBar bar = new ProgressBar();
             new UpdateClass(install, bar).DoUpdate();
             Assert.Equal(40, bar.Value);
+            foreach (string program in new[] { "BuildLandOffer.exe", "BuildLandBusiness.dll", "BuildLandControlLibrary.dll" })
+                Assert.True(new FileInfo(install + program).Length > 0);
 
             foreach (string file in new[] { install + "Data/old.mdb", install + "Data/DataStencil/Bl_Model.MDB" })
             {
