@@ -21,7 +21,6 @@ namespace BuildLandControlLibrary
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grid.MultiSelect = false;
             grid.RowHeadersWidth = 25;
-            grid.DataBindingComplete += (s, e) => grid.ClearSelection();
             Controls.Add(grid);
         }
 
@@ -35,7 +34,7 @@ namespace BuildLandControlLibrary
             {
                 dataSource = value;
                 if (grid.Columns.Count > 0)
-                    grid.DataSource = value;
+                    Bind();
             }
         }
 
@@ -82,7 +81,17 @@ namespace BuildLandControlLibrary
             if (HeadSource != null)
                 foreach (DataRow row in HeadSource.Rows)
                     AddColumn(row["Field_Name"].ToString(), row["Field_Caption"].ToString(), 90, false);
+            Bind();
+        }
+
+        /// <summary>
+        /// 绑定数据，绑定后没有选中的行
+        /// </summary>
+        private void Bind()
+        {
             grid.DataSource = dataSource;
+            grid.CurrentCell = null;
+            grid.ClearSelection();
         }
 
         private void AddColumn(string name, string caption, int width, bool readOnly)

@@ -44,14 +44,14 @@ namespace BuildLandOffer.Tests
             UserLogin login = new UserLogin();
             frmNewData noDistrict = NewDataForm(login, path, "锦江区");
             noDistrict.tbCitySelect.Text = "";
-            Assert.Equal(new[] { "请选择行政区" }, Ui.Answer(() => Ui.Click(noDistrict, "button1_Click")));
-            Assert.Equal(new[] { "行政区不能选择市辖区" }, Ui.Answer(() => Ui.Click(NewDataForm(login, path, "市辖区"), "button1_Click")));
-            Assert.Equal(new[] { "请选择保存路径" }, Ui.Answer(() => Ui.Click(NewDataForm(login, "", "锦江区"), "button1_Click")));
+            Assert.Equal(new[] { "请选择行政区" }, Ui.Click(noDistrict, "button1_Click"));
+            Assert.Equal(new[] { "行政区不能选择市辖区" }, Ui.Click(NewDataForm(login, path, "市辖区"), "button1_Click"));
+            Assert.Equal(new[] { "请选择保存路径" }, Ui.Click(NewDataForm(login, "", "锦江区"), "button1_Click"));
             Assert.False(File.Exists(path));
 
-            Assert.Equal(new[] { "请选择数据库" }, Ui.Answer(() => Ui.Click(login, "btnOk_Click")));
+            Assert.Equal(new[] { "请选择数据库" }, Ui.Click(login, "btnOk_Click"));
             login.tbDsSelect.Text = path;
-            Assert.Equal(new[] { "数据库文件不存在" }, Ui.Answer(() => Ui.Click(login, "btnOk_Click")));
+            Assert.Equal(new[] { "数据库文件不存在" }, Ui.Click(login, "btnOk_Click"));
             Assert.NotEqual(DialogResult.OK, login.DialogResult);
         }
 
@@ -83,7 +83,7 @@ namespace BuildLandOffer.Tests
             {
                 Ui.Type(dlg, "tbProName", input[i][0]);
                 dlg.tbCtn.Text = input[i][1];
-                Assert.Equal(new[] { expected[i] }, Ui.Answer(() => Ui.Click(dlg, "btnOk_Click")));
+                Assert.Equal(new[] { expected[i] }, Ui.Click(dlg, "btnOk_Click"));
             }
             Assert.Single(CurrencyFunction.GetCurrentDataSql("select * from BL_PROJ_BUILD").Rows);
         }
@@ -119,8 +119,8 @@ namespace BuildLandOffer.Tests
                 new[] { "锦江区", "510104", "选择的行政区与已经存在的勘测定界资料冲突，请重新输入。" },
             };
             foreach (string[] c in cases)
-                Assert.Equal(new[] { c[2] }, Ui.Answer(() => Ui.Click(Projects.RecordForm(main, "3", c[0], c[1]), "btnOk_Click")));
-            Assert.Equal(new[] { "土地用途不可为空，请选择土地用途。" }, Ui.Answer(() => Ui.Click(Projects.RecordForm(main, "3", "青羊区", "510105", ""), "btnOk_Click")));
+                Assert.Equal(new[] { c[2] }, Ui.Click(Projects.RecordForm(main, "3", c[0], c[1]), "btnOk_Click"));
+            Assert.Equal(new[] { "土地用途不可为空，请选择土地用途。" }, Ui.Click(Projects.RecordForm(main, "3", "青羊区", "510105", ""), "btnOk_Click"));
             Assert.Single(CurrencyFunction.GetCurrentDataSql("select * from BL_PROJ_DATA where Style=32").Rows);
         }
 
@@ -146,7 +146,7 @@ namespace BuildLandOffer.Tests
             SelectCity city = new SelectCity(new Main(), 4, 510100, 0);
             TreeView tree = Ui.Get<TreeView>(city, "tvCity");
             tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
-            Assert.Equal(new[] { "只能在市级及市级以上行政区添加" }, Ui.Answer(() => Ui.Click(city, "btnAdd_Click")));
+            Assert.Equal(new[] { "只能在市级及市级以上行政区添加" }, Ui.Click(city, "btnAdd_Click"));
 
             tree.SelectedNode = tree.Nodes[0];
             Ui.Click(city, "btnAdd_Click");
@@ -155,7 +155,7 @@ namespace BuildLandOffer.Tests
             Ui.Type(city, "tbCtnName", "金牛区");
             Ui.Type(city, "tbGovName", "金牛区人民政府");
             Ui.Type(city, "tbLandName", "金牛区规划和自然资源局");
-            Assert.Equal(2, Ui.Answer(() => Ui.Click(city, "btnOk_Click"), DialogResult.Yes).Count);
+            Assert.Equal(2, Ui.Click(city, "btnOk_Click", DialogResult.Yes).Count);
             DataRow row = new SysTableClass().Get_sysCtnDt(510106).Rows[0];
             Assert.Equal("510100", row["PARENT_CODE"].ToString());
             Assert.Equal("001001002", row["Site"].ToString());

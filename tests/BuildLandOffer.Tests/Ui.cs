@@ -20,9 +20,10 @@ namespace BuildLandOffer.Tests
             Get<Control>(form, field).Text = text;
         }
 
-        public static void Click(object form, string handler)
+        /// <summary>Runs the form's click handler, answering its message boxes; returns their texts.</summary>
+        public static List<string> Click(object form, string handler, DialogResult answer = DialogResult.OK)
         {
-            form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            return Answer(() => form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty }), answer);
         }
 
         /// <summary>Runs act, answering each message box it shows with answer; returns their texts.</summary>
