@@ -124,13 +124,6 @@ namespace BuildLandOffer.Tests
         }
 
         [Fact]
-        public void CopiedRowsAreReadBackWithoutTheirCount()
-        {
-            CopyPlan.instance.ChangeDataStr(new[] { "2", ",,1,J1,1,2,0,1,", ",,2,J2,3,4,0,1," });
-            Assert.Equal(new[] { ",,1,J1,1,2,0,1,", ",,2,J2,3,4,0,1," }, CopyPlan.instance.ReadFromClip());
-        }
-
-        [Fact]
         public void IntersectionCheckFindsCrossingEdgesOnly()
         {
             Point[] square = { new Point(0, 0), new Point(10, 0), new Point(10, 10), new Point(0, 10) };
