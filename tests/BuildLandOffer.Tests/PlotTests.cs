@@ -162,5 +162,26 @@ namespace BuildLandOffer.Tests
             Assert.Equal("K1", points.Rows[4]["Pnt_No"].ToString());
             Assert.Equal("5", BL_Land_TableClass.GetBHData(Projects.Field(record.Nodes[2], 0)).Rows[0]["Point_Count"].ToString());
         }
+        [Fact]
+        public void LandUsePickerWritesTheChosenUseIntoEitherOwner()
+        {
+            Db.Fresh();
+            Main main;
+            TreeNode record = Projects.NewRecord(out main);
+            Import(record, Plots);
+            BLBH_Land plot = new BLBH_Land(Projects.Field(record.Nodes[1], 0));
+            AddNewKcdjzl kcdj = Projects.RecordForm(main, "2", "锦江区", "510104", "");
+            foreach (frmTdytType picker in new frmTdytType[] { new SelectPurpose(plot), new frmTdytType(kcdj) })
+            {
+                TreeView tree = Ui.Get<TreeView>(picker, "tvTdyt");
+                tree.SelectedNode = tree.Nodes[0];
+                Assert.Equal(new[] { "请选择土地用途" }, Ui.Click(picker, "btnOk_Click"));
+                tree.SelectedNode = tree.Nodes[0].Nodes[11].Nodes[1];
+                Assert.Empty(Ui.Click(picker, "btnOk_Click"));
+            }
+            Assert.Equal("公路用地", plot.txtClassName.Text);
+            Assert.Equal("公路用地", kcdj.NaYtmc);
+            Assert.Equal("1202", kcdj.NaYtmcValue);
+        }
     }
 }

@@ -12,7 +12,9 @@ namespace BuildLandOffer.Tests
 
         public static T Get<T>(object form, string field)
         {
-            return (T)form.GetType().GetField(field, Any).GetValue(form);
+            for (Type t = form.GetType(); ; t = t.BaseType)
+                if (t.GetField(field, Any) != null)
+                    return (T)t.GetField(field, Any).GetValue(form);
         }
 
         public static void Type(object form, string field, string text)
@@ -23,7 +25,10 @@ namespace BuildLandOffer.Tests
         /// <summary>Runs the form's click handler, answering its message boxes; returns their texts.</summary>
         public static List<string> Click(object form, string handler, DialogResult answer = DialogResult.OK)
         {
-            return Answer(() => form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty }), answer);
+            Type t = form.GetType();
+            while (t.GetMethod(handler, Any) == null)
+                t = t.BaseType;
+            return Answer(() => t.GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty }), answer);
         }
 
         /// <summary>Runs act, answering each message box it shows with answer; returns their texts.</summary>
