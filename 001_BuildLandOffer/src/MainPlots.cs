@@ -181,10 +181,13 @@ namespace BuildLandOffer
                     DataRow start = null;
                     foreach (DataRow p in points.Rows)
                     {
-                        if (start != null && p["MATERIAL"].ToString() != start["MATERIAL"].ToString())
-                            lines.Add(PointLine(start));
+                        // A new ring closes the previous one by repeating its first point.
                         if (start == null || p["MATERIAL"].ToString() != start["MATERIAL"].ToString())
+                        {
+                            if (start != null)
+                                lines.Add(PointLine(start));
                             start = p;
+                        }
                         lines.Add(PointLine(p));
                     }
                     if (start != null)
