@@ -693,6 +693,7 @@ namespace BuildLandOffer
                     {                        
                         Modify_Click(null, null);
                     }
+                    tbCtnCode.Enabled = false;
                 }
                 // Reloads the tree from the database so the saved change appears. The dialog stays
                 // open in maintenance mode.
@@ -837,7 +838,7 @@ namespace BuildLandOffer
             CheckState();
 
             // An enabled code box is what btnOk_Click uses to choose INSERT over UPDATE. Only this
-            // handler enables it; CheckState never touches it.
+            // handler enables it; saving the new region or 取消 disables it again.
             tbCtnCode.Enabled = true;
             tbCtnCode.Text = "";
             tbCtnAbb.Text = "";
@@ -849,6 +850,7 @@ namespace BuildLandOffer
         private void btnCanel_Click(object sender, EventArgs e)
         {
             CheckState();
+            tbCtnCode.Enabled = false;
         }
 
         /// <summary>

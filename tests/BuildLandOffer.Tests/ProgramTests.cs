@@ -140,7 +140,7 @@ namespace BuildLandOffer.Tests
         }
 
         [Fact]
-        public void DictionaryMaintenanceAddsADistrictAndRenumbersTheSites()
+        public void DictionaryMaintenanceAddsADistrictRenumbersTheSitesAndEditsOthers()
         {
             Db.Fresh();
             SelectCity city = new SelectCity(new Main(), 4, 510100, 0);
@@ -159,6 +159,26 @@ namespace BuildLandOffer.Tests
             DataRow row = new SysTableClass().Get_sysCtnDt(510106).Rows[0];
             Assert.Equal("510100", row["PARENT_CODE"].ToString());
             Assert.Equal("001001002", row["Site"].ToString());
+            int districts = CurrencyFunction.GetCurrentDataSql("select * from sysCanton_Code").Rows.Count;
+
+            // After a saved add, and after an add cancelled, 编辑 → 保存 updates the chosen district.
+            EditDistrict(city, tree.Nodes[0].Nodes[0].Nodes[0], "锦江新");
+            tree.SelectedNode = tree.Nodes[0];
+            Ui.Click(city, "btnAdd_Click");
+            Ui.Click(city, "btnCanel_Click");
+            EditDistrict(city, tree.Nodes[0].Nodes[0].Nodes[1], "青羊新");
+            Assert.Equal(districts, CurrencyFunction.GetCurrentDataSql("select * from sysCanton_Code").Rows.Count);
+            Assert.Equal("锦江新", new SysTableClass().Get_sysCtnDt(510104).Rows[0]["CTN_ABB"].ToString());
+            Assert.Equal("青羊新", new SysTableClass().Get_sysCtnDt(510105).Rows[0]["CTN_ABB"].ToString());
+        }
+
+        static void EditDistrict(SelectCity city, TreeNode district, string abb)
+        {
+            city.Show();
+            Ui.Get<TreeView>(city, "tvCity").SelectedNode = district;
+            Ui.Click(city, "btnEditCity_Click");
+            Ui.Type(city, "tbCtnAbb", abb);
+            Assert.Equal(new[] { "当前操作成功进行" }, Ui.Click(city, "btnOk_Click"));
         }
     }
 }
