@@ -93,7 +93,7 @@ namespace BuildLandBusiness
         /// <summary>
         /// 项目在表中已用的最大序号（主键前44个字符为项目ID和行政区代码）
         /// </summary>
-        internal static int MaxIdNumber(string tableName, string projId)
+        public static int MaxIdNumber(string tableName, string projId)
         {
             DataTable dt = Query("SELECT MAX(CLng(Mid(Id, 45, Len(Id) - 44))) FROM " + tableName + " WHERE Id LIKE ?", projId + "-%");
             return dt.Rows[0][0] is DBNull ? 0 : Convert.ToInt32(dt.Rows[0][0]);

@@ -132,6 +132,17 @@ namespace BuildLandOffer.Tests
             Assert.Equal("", LineIntersects.Instance.CheckLineIntersects(simple.GetPoints()));
         }
 
+        /// <summary>增加, then types the new last row's point number, coordinates and ring.</summary>
+        static void AddPoint(BLBH_Land form, string pntNo, double x, double y, int ring)
+        {
+            Ui.Click(form, "btnAdd_Click");
+            DataGridViewRow added = form.dgvLandDetail.Rows[form.dgvLandDetail.Rows.Count - 1];
+            added.Cells[3].Value = pntNo;
+            added.Cells[4].Value = x;
+            added.Cells[5].Value = y;
+            added.Cells[7].Value = ring;
+        }
+
         [Fact]
         public void PointsAddedAndPastedInTheTableAreSaved()
         {
@@ -140,12 +151,7 @@ namespace BuildLandOffer.Tests
             TreeNode record = Projects.NewRecord(out main);
             Import(record, Plots);
             BLBH_Land form = new BLBH_Land(Projects.Field(record.Nodes[2], 0));
-            Ui.Click(form, "btnAdd_Click");
-            DataGridViewRow added = form.dgvLandDetail.Rows[3];
-            added.Cells[3].Value = "K4";
-            added.Cells[4].Value = 3381100d;
-            added.Cells[5].Value = 35501100d;
-            added.Cells[7].Value = 1;
+            AddPoint(form, "K4", 3381100d, 35501100d, 1);
 
             form.dgvLandDetail.ClearSelection();
             form.dgvLandDetail.Rows[0].Selected = true;
@@ -162,6 +168,50 @@ namespace BuildLandOffer.Tests
             Assert.Equal("K1", points.Rows[4]["Pnt_No"].ToString());
             Assert.Equal("5", BL_Land_TableClass.GetBHData(Projects.Field(record.Nodes[2], 0)).Rows[0]["Point_Count"].ToString());
         }
+        static string[] StoredPoints(string plotNode)
+        {
+            DataTable points = CurrencyFunction.Query("select * from BLBH_Land_Detail where Pid = ? order by RowId",
+                BL_Land_TableClass.GetBHData(plotNode).Rows[0]["Id"]);
+            List<string> text = new List<string>();
+            foreach (DataRow p in points.Rows)
+                text.Add(p["RowId"] + " " + p["Pnt_No"] + " " + p["X_COORD"] + " " + p["Y_COORD"]);
+            return text.ToArray();
+        }
+
+        static void DeleteRows(BLBH_Land form, params int[] rows)
+        {
+            form.dgvLandDetail.ClearSelection();
+            foreach (int row in rows)
+                form.dgvLandDetail.Rows[row].Selected = true;
+            Ui.Click(form, "btnDel_Click", DialogResult.Yes);
+        }
+
+        [Fact]
+        public void PointsLeftAfterADeleteAreSavedOnTheirOwnIdsAndAddedPointsGetNewOnes()
+        {
+            Db.Fresh();
+            Main main;
+            TreeNode record = Projects.NewRecord(out main);
+            Import(record, Plots);
+            string plotNode = Projects.Field(record.Nodes[1], 0);
+            BLBH_Land form = new BLBH_Land(plotNode);
+            form.Show();
+            DeleteRows(form, 2);
+            Assert.Equal(7, form.dgvLandDetail.Rows.Count);
+            Assert.Equal("J4", form.dgvLandDetail.Rows[2].Cells[3].Value.ToString());
+            Assert.True(form.SaveData());
+            Assert.Equal(new[] { "1 J1 3380000 35500000", "2 J2 3380000 35500100", "3 J4 3380100 35500000", "4 J5 3380020 35500020",
+                "5 J6 3380020 35500060", "6 J7 3380060 35500060", "7 J8 3380060 35500020" }, StoredPoints(plotNode));
+
+            form = new BLBH_Land(plotNode);
+            form.Show();
+            DeleteRows(form, 0, 1);
+            AddPoint(form, "J9", 3380040d, 35500040d, 2);
+            Assert.True(form.SaveData());
+            Assert.Equal(new[] { "1 J4 3380100 35500000", "2 J5 3380020 35500020", "3 J6 3380020 35500060", "4 J7 3380060 35500060",
+                "5 J8 3380060 35500020", "6 J9 3380040 35500040" }, StoredPoints(plotNode));
+        }
+
         [Fact]
         public void LandUsePickerWritesTheChosenUseIntoEitherOwner()
         {
