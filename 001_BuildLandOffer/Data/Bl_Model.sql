@@ -16,7 +16,7 @@ INSERT INTO sysCanton_Code (CTN_CODE, CTN_NAME, CTN_ABB, PARENT_CODE, Gov_Name, 
 CREATE TABLE sysCtn_Paramter (CTN_CODE Long, CTN_NAME Text(255), CTN_ABB Text(255));
 CREATE TABLE sysParameters (Para_Name Text(255) PRIMARY KEY, Para_Value Text(255));
 INSERT INTO sysParameters VALUES ('窗体状态', '0'), ('窗体在屏幕中的X坐标', '40'), ('窗体在屏幕中的Y坐标', '40'),
-  ('窗体的宽度', '1000'), ('窗体的高度', '680'), ('拆分栏横向位置', '260'), ('拆分栏纵向位置', '480');
+  ('窗体的宽度', '1200'), ('窗体的高度', '820'), ('拆分栏横向位置', '260'), ('拆分栏纵向位置', '480');
 CREATE TABLE sysFileDict (File_No Text(50), File_Name Text(255), Blnr Text(255));
 INSERT INTO sysFileDict VALUES ('01', '建设项目用地预审申请表', '用地预审'), ('02', '建设项目可行性研究报告', '用地预审'),
   ('03', '土地利用总体规划图', '用地预审'), ('01', '建设项目用地预审与选址申请表', '用地预审与选址'),
