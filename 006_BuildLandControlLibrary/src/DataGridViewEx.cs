@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using BuildLandBusiness;
 
 namespace BuildLandControlLibrary
 {
@@ -21,7 +22,20 @@ namespace BuildLandControlLibrary
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grid.MultiSelect = false;
             grid.RowHeadersWidth = 25;
+            grid.CellValueChanged += new DataGridViewCellEventHandler(grid_CellValueChanged);
             Controls.Add(grid);
+        }
+
+        /// <summary>
+        /// 分行政区面积表改了地类面积后，各行政区行重新合计为其最末级下级行之和
+        /// </summary>
+        private void grid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (TypeParent != 1 || e.RowIndex < 0 || grid.Columns[e.ColumnIndex].ReadOnly)
+                return;
+            CurrencyFunction calc = new CurrencyFunction();
+            foreach (DataRow row in dataSource.Rows)
+                calc.CaleCtnAll(ref dataSource, row["Sort_Order"].ToString());
         }
 
         /// <summary>

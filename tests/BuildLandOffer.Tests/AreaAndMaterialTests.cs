@@ -37,31 +37,43 @@ namespace BuildLandOffer.Tests
             return Ui.Click(form, "btnNew_Click");
         }
 
+        /// <summary>Enters the areas of 合计, 耕地 and 基本农田 in the grid's row, as the user edits its cells.</summary>
         static void Set(BL_Land_Class form, int row, double f2, double f6, double f89)
         {
-            DataRow r = form.dataGridViewEx1.DataSource.Rows[row];
-            r["F2"] = f2;
-            r["F6"] = f6;
-            r["F89"] = f89;
+            DataGridViewRow r = Ui.Get<DataGridView>(form.dataGridViewEx1, "grid").Rows[row];
+            r.Cells["F2"].Value = f2;
+            r.Cells["F6"].Value = f6;
+            r.Cells["F89"].Value = f89;
+        }
+
+        static string[] Areas(DataRow row)
+        {
+            return new[] { row["F2"].ToString(), row["F6"].ToString(), row["F89"].ToString() };
         }
 
         [Fact]
-        public void AreaTableIsStoredAndItsTotalsReachTheApplication()
+        public void AreaTableKeepsRegionsAtTheSumOfTheirLowestRowsAndItsTotalsReachTheApplication()
         {
             string projId;
             BL_Land_Class form = AreaForm(out projId);
             Assert.Equal(3, CurrencyFunction.GetCurrentDataSql("select * from BL_Land_Class_Set").Rows.Count);
-            Assert.Empty(Add(form, 510104, ""));
+            foreach (int code in new[] { 510100, 510101, 510104 })
+                Assert.Empty(Add(form, code, ""));
             Assert.Empty(Add(form, 510104, "春熙街道"));
-            Set(form, 0, 6, 4, 2);
-            Set(form, 1, 6, 4, 2);
+            Assert.Empty(Add(form, 510105, ""));
+            Set(form, 3, 10, 3.5, 1.2);
+            Set(form, 4, 8.25, 2.25, 0.75);
             Assert.Equal(new[] { "保存成功!" }, Ui.Answer(() => form.SaveData()));
-
             DataTable rows = CurrencyFunction.GetCurrentDataSql("select * from BL_Land_Class_Detail order by Sort_Order");
-            Assert.Equal(2, rows.Rows.Count);
-            Assert.Equal("春熙街道", rows.Rows[1]["Town"].ToString());
+            Assert.Equal("春熙街道", rows.Rows[3]["Town"].ToString());
+            Assert.Equal(new[] { "18.25", "5.75", "1.95" }, Areas(rows.Rows[0]));
+            Assert.Equal(new[] { "18.25", "5.75", "1.95" }, Areas(rows.Rows[1]));
+            Assert.Equal(new[] { "10", "3.5", "1.2" }, Areas(rows.Rows[2]));
+
+            Set(form, 3, 12, 3.5, 1.2);
+            Ui.Answer(() => form.SaveData());
             DataRow app = CurrencyFunction.GetCurrentData(projId, "Proj_Id", "BL_PROJ_APP").Rows[0];
-            Assert.Equal(new[] { "6", "4", "2" }, new[] { app["ZMJ"].ToString(), app["GDMJ"].ToString(), app["JBNTMJ"].ToString() });
+            Assert.Equal(new[] { "20.25", "5.75", "1.95" }, new[] { app["ZMJ"].ToString(), app["GDMJ"].ToString(), app["JBNTMJ"].ToString() });
         }
 
         [Fact]
