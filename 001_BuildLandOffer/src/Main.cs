@@ -275,7 +275,7 @@ namespace BuildLandOffer
         }
 
         /// <summary>
-        /// 右边显示节点的窗体：126 分行政区面积详情，322 补划地块，42 其它报件材料
+        /// 右边显示节点的窗体：124 申请表第一页，126 分行政区面积详情，322 补划地块，42 其它报件材料
         /// </summary>
         private void ShowNodeForm(TreeNode node)
         {
@@ -287,6 +287,9 @@ namespace BuildLandOffer
             string id = NodeField(node, 0);
             switch (NodeField(node, 1))
             {
+                case "124":
+                    nodeForm = new BL_PROJ_APP(id);
+                    break;
                 case "126":
                     nodeForm = new BL_Land_Class(id, 126);
                     break;

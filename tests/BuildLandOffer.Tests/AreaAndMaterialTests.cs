@@ -126,6 +126,14 @@ namespace BuildLandOffer.Tests
             Assert.Equal("5", CurrencyFunction.GetCurrentData(projId, "Proj_Id", "BL_PROJ_APP").Rows[0]["ZMJ"].ToString());
         }
 
+        /// <summary>申请表第一页 in main's tree, the kind chosen, then main's 保存.</summary>
+        static void ChooseApplicationKind(Main main, string blnr)
+        {
+            main.tvButtom.SelectedNode = Projects.Find(main.tvButtom.Nodes, "124");
+            Ui.Get<ComboBox>(Ui.Get<BaseForm>(main, "nodeForm"), "cbBlnr").SelectedItem = blnr;
+            Assert.Equal(new[] { "保存成功!" }, Ui.Click(main, "miSave_Click"));
+        }
+
         [Fact]
         public void MaterialChosenForTheNodeIsStoredAndShown()
         {
@@ -140,7 +148,10 @@ namespace BuildLandOffer.Tests
             Assert.Equal("没在申请书中选择具体办理内容，暂时无法选择对应材料", list.Items[0].Text);
             Assert.Equal(new[] { "未选择项" }, Ui.Click(empty, "btnOk_Click"));
 
-            CurrencyFunction.Execute("update BL_PROJ_APP set Blnr = ? where Proj_Id = ?", "用地预审", projId);
+            main.Show();
+            ChooseApplicationKind(main, "用地预审与选址");
+            Assert.Equal(2, Ui.Get<ListView>(new SelectFileDict(other, projId), "lvFileDict").Items.Count);
+            ChooseApplicationKind(main, "用地预审");
             SelectFileDict dict = new SelectFileDict(other, projId);
             list = Ui.Get<ListView>(dict, "lvFileDict");
             Assert.Equal(3, list.Items.Count);
