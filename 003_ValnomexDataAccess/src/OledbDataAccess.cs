@@ -121,9 +121,8 @@ namespace Valnomex.DataAccess
         public void RunProc(string procName, ref IDataParameter[] prams, out OleDbDataReader dataReader)
         {
             OleDbCommand cmd = CreateCommand(procName, ref prams);
-            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            if (!isTransaction)                
-                Close();
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -175,7 +174,7 @@ namespace Valnomex.DataAccess
             cmd.CommandType = CommandType.Text;
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
-            object temp = cmd.ExecuteScalar();
+            object temp = cmd.ExecuteNonQuery();
             if (!isTransaction)
                 Close();
             if (temp != null)
@@ -200,10 +199,8 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            if (!isTransaction)
-                Close();
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -220,7 +217,7 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.SingleRow);
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
 
             return dataReader;
         }
@@ -249,10 +246,10 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
             sda = new OleDbDataAdapter(cmd);
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 OleDbCommandBuilder cb = new OleDbCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
             ds = new DataSet();
             sda.Fill(ds);
@@ -285,10 +282,10 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
             sda = new OleDbDataAdapter(cmd);
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 OleDbCommandBuilder cb = new OleDbCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
 
             dt = new DataTable();
@@ -307,9 +304,11 @@ namespace Valnomex.DataAccess
             OleDbCommand cmd = CreateCommand(sql, ref prams);
             cmd.CommandType = CommandType.Text;
             sda = new OleDbDataAdapter(cmd);
+            IsUpdate = false;
             DataTable dt = new DataTable();
             sda.Fill(dt);
-            
+            if (!isTransaction)
+                Close();
             return dt;
         }
 
@@ -329,9 +328,15 @@ namespace Valnomex.DataAccess
             OleDbDataReader dataReader;
             RunSql(sql, out dataReader);
             if (dataReader.HasRows)
+            {
+                dataReader.Close();
                 return true;
+            }
             else
+            {
+                dataReader.Close();
                 return false;
+            }
         }
         #endregion
 
@@ -468,6 +473,7 @@ namespace Valnomex.DataAccess
                     transaction.Commit();
                 else
                     transaction.Rollback();
+                transaction = null;
             }
             Close();
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Data.OracleClient;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace Valnomex.DataAccess
 {
@@ -73,14 +74,16 @@ namespace Valnomex.DataAccess
             {
                 dataReader.Close();
                 dataReader.Dispose();
-                Close();
+                if (!isTransaction)
+                    Close();
                 return true;
             }
             else
             {
                 dataReader.Close();
                 dataReader.Dispose();
-                Close();
+                if (!isTransaction)
+                    Close();
                 return false;
             }
         }
@@ -93,11 +96,15 @@ namespace Valnomex.DataAccess
         public string GetValue(string sql)
         {
             this.Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
 
             OracleCommand command = new OracleCommand(sql, con);
             command.CommandType = CommandType.Text;
+            if (transaction != null && isTransaction)
+                command.Transaction = transaction;
             object temp = command.ExecuteScalar();
+            if (!isTransaction)
+                Close();
 
             if (temp != null)
                 return temp.ToString();
@@ -155,9 +162,8 @@ namespace Valnomex.DataAccess
         public void RunProc(string procName, ref IDataParameter[] prams, out OracleDataReader dataReader)
         {
             OracleCommand cmd = CreateCommand(procName, ref prams);
-            dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
-            if (!isTransaction)
-                Close();
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -204,7 +210,7 @@ namespace Valnomex.DataAccess
         public int RunSql(string sql)
         {
             Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
 
             OracleCommand cmd = new OracleCommand(sql, con);
             cmd.CommandType = CommandType.Text;
@@ -230,13 +236,15 @@ namespace Valnomex.DataAccess
         /// <param name="prams">参数数组</param>
         public DataTable RunSql(string sql, ref IDataParameter[] prams)
         {
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
             OracleCommand cmd = CreateCommand(sql, ref prams);
             cmd.CommandType = CommandType.Text;
             sda = new OracleDataAdapter(cmd);
+            IsUpdate = false;
             DataTable dt = new DataTable();
             sda.Fill(dt);
-            
+            if (!isTransaction)
+                Close();
             return dt;
         }
 
@@ -248,7 +256,7 @@ namespace Valnomex.DataAccess
         private void RunSQL(string sql, out OracleDataReader dataReader)
         {
             Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
 
             OracleCommand cmd = new OracleCommand(sql, con);
             cmd.CommandType = CommandType.Text;
@@ -256,7 +264,8 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -267,14 +276,14 @@ namespace Valnomex.DataAccess
         public System.Data.IDataReader GetDataReader(string sql)
         {
             Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
             IDataReader dataReader;
             OracleCommand cmd = new OracleCommand(sql, con);
             cmd.CommandType = CommandType.Text;
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.SingleRow);
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
 
             return dataReader;
         }
@@ -297,17 +306,17 @@ namespace Valnomex.DataAccess
         public void RunSql(string sql, out DataSet ds, bool isUpdate)
         {
             Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
 
             OracleCommand cmd = new OracleCommand(sql, con);
             cmd.CommandType = CommandType.Text;
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
             sda = new OracleDataAdapter(cmd);
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 OracleCommandBuilder cb = new OracleCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
             ds = new DataSet();
             sda.Fill(ds);
@@ -335,7 +344,7 @@ namespace Valnomex.DataAccess
         public void RunSql(string sql, out DataTable dt, bool isUpdate)
         {
             Open();
-            sql = sql.Replace("''", "null");
+            sql = EmptyToNull(sql);
 
             OracleCommand cmd = new OracleCommand(sql, con);
             cmd.CommandType = CommandType.Text;
@@ -343,10 +352,10 @@ namespace Valnomex.DataAccess
                 cmd.Transaction = transaction;
             sda = new OracleDataAdapter(cmd);
             OracleCommandBuilder cb = null;
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 cb = new OracleCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
 
             dt = new DataTable();
@@ -386,6 +395,14 @@ namespace Valnomex.DataAccess
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// Oracle中空串即null：把SQL中的空串字面量''换成null，字面量里转义的单引号('')不变
+        /// </summary>
+        private static string EmptyToNull(string sql)
+        {
+            return Regex.Replace(sql, "'(?:[^']|'')*'", m => m.Value == "''" ? "null" : m.Value);
+        }
+
         /// <summary>
 		/// 创建一个命令对象
 		/// </summary>
@@ -479,6 +496,7 @@ namespace Valnomex.DataAccess
                     transaction.Commit();
                 else
                     transaction.Rollback();
+                transaction = null;
             }
             Close();
         }

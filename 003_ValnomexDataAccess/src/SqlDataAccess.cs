@@ -87,9 +87,15 @@ namespace Valnomex.DataAccess
             SqlDataReader dataReader;
             RunSql(SQLString, out dataReader);
             if (dataReader.HasRows)
+            {
+                dataReader.Close();
                 return true;
+            }
             else
+            {
+                dataReader.Close();
                 return false;
+            }
         }
         #endregion
 
@@ -157,9 +163,8 @@ namespace Valnomex.DataAccess
         public void RunProc(string procName, ref IDataParameter[] prams, out SqlDataReader dataReader)
         {
             SqlCommand cmd = CreateCommand(procName, ref prams);
-            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            if (!isTransaction)
-                Close();
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -210,7 +215,7 @@ namespace Valnomex.DataAccess
             cmd.CommandType = CommandType.Text;
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
-            object temp = cmd.ExecuteScalar();
+            object temp = cmd.ExecuteNonQuery();
             if (!isTransaction)
                 Close();
             if (temp != null)
@@ -231,9 +236,11 @@ namespace Valnomex.DataAccess
             SqlCommand cmd = CreateCommand(sql, ref prams);
             cmd.CommandType = CommandType.Text;
             sda = new SqlDataAdapter(cmd);
+            IsUpdate = false;
             DataTable dt = new DataTable();
             sda.Fill(dt);
-
+            if (!isTransaction)
+                Close();
             return dt;
         }
         /// <summary>
@@ -249,9 +256,8 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            if (!isTransaction)
-                this.Close();
+            // 非事务时关闭读取器即关闭连接；事务中连接须保持打开
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
         }
 
         /// <summary>
@@ -268,7 +274,7 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
 
-            dataReader = cmd.ExecuteReader(CommandBehavior.SingleRow);
+            dataReader = cmd.ExecuteReader(isTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
 
             return dataReader;
         }
@@ -297,10 +303,10 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
             sda = new SqlDataAdapter(cmd);
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 SqlCommandBuilder cb = new SqlCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
             ds = new DataSet();
             sda.Fill(ds);
@@ -331,10 +337,10 @@ namespace Valnomex.DataAccess
             if (transaction != null && isTransaction)
                 cmd.Transaction = transaction;
             sda = new SqlDataAdapter(cmd);
+            IsUpdate = isUpdate;
             if (isUpdate)
             {
                 SqlCommandBuilder cb = new SqlCommandBuilder(sda);
-                IsUpdate = isUpdate;
             }
 
             dt = new DataTable();
@@ -460,6 +466,7 @@ namespace Valnomex.DataAccess
                     transaction.Commit();
                 else
                     transaction.Rollback();
+                transaction = null;
             }
             Close();
         }

@@ -75,7 +75,10 @@ namespace System.Data.OleDb
             using (SqliteCommand cmd = Build())
             using (SqliteDataAdapter sda = new SqliteDataAdapter(cmd))
                 sda.Fill(dt);
-            return new OleDbDataReader(dt);
+            OleDbDataReader reader = new OleDbDataReader(dt,
+                (behavior & CommandBehavior.CloseConnection) != 0 ? Connection : null);
+            Connection.Readers.Add(reader);
+            return reader;
         }
 
         /// <summary>

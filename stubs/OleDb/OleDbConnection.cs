@@ -2,6 +2,7 @@
 // Jet engine does not exist here. An ".mdb" file is an SQLite database; the work is handed to
 // Mono.Data.Sqlite. Only the members this project calls exist.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using Mono.Data.Sqlite;
@@ -18,6 +19,8 @@ namespace System.Data.OleDb
         }
 
         internal SqliteConnection Inner;
+        /// <summary>The readers opened on this connection; closing it closes them.</summary>
+        internal readonly List<OleDbDataReader> Readers = new List<OleDbDataReader>();
 
         public OleDbConnection(string connectionString)
         {
@@ -68,6 +71,10 @@ namespace System.Data.OleDb
 
         public void Close()
         {
+            OleDbDataReader[] open = Readers.ToArray();
+            Readers.Clear();
+            foreach (OleDbDataReader reader in open)
+                reader.Close();
             if (Inner != null)
                 Inner.Close();
         }

@@ -1,5 +1,6 @@
 // Stand-in for the Jet/OLE DB provider (System.Data.OleDb): a reader over the rows that the query
-// gave, read in full when it ran, so that it still answers after its connection is closed.
+// gave, read in full when it ran. As with Jet, it is closed with its connection, and with
+// CommandBehavior.CloseConnection closing it closes the connection.
 using System;
 using System.Collections;
 using System.Data;
@@ -11,23 +12,40 @@ namespace System.Data.OleDb
     {
         internal readonly DataTable Table;
         private readonly DataTableReader rows;
+        private readonly OleDbConnection closeWith;
 
-        internal OleDbDataReader(DataTable table)
+        internal OleDbDataReader(DataTable table, OleDbConnection closeWith)
         {
             Table = table;
             rows = table.CreateDataReader();
+            this.closeWith = closeWith;
         }
 
         public override int Depth { get { return 0; } }
         public override int FieldCount { get { return rows.FieldCount; } }
-        public override bool HasRows { get { return Table.Rows.Count > 0; } }
+        public override bool HasRows
+        {
+            get
+            {
+                if (IsClosed)
+                    throw new InvalidOperationException("阅读器关闭时尝试调用 HasRows 无效。");
+                return Table.Rows.Count > 0;
+            }
+        }
         public override bool IsClosed { get { return rows.IsClosed; } }
         public override int RecordsAffected { get { return -1; } }
         public override object this[int ordinal] { get { return rows[ordinal]; } }
         public override object this[string name] { get { return rows[name]; } }
         public override bool Read() { return rows.Read(); }
         public override bool NextResult() { return false; }
-        public override void Close() { rows.Close(); }
+        public override void Close()
+        {
+            if (IsClosed)
+                return;
+            rows.Close();
+            if (closeWith != null)
+                closeWith.Close();
+        }
         public override string GetName(int ordinal) { return rows.GetName(ordinal); }
         public override int GetOrdinal(string name) { return rows.GetOrdinal(name); }
         public override object GetValue(int ordinal) { return rows.GetValue(ordinal); }

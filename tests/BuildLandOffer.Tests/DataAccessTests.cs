@@ -14,7 +14,7 @@ namespace BuildLandOffer.Tests
         {
             string file = Db.Fresh();
             IDataAccess da = DataFactory.GetInstance(false, DatabaseType.Access);
-            da.RunSql("insert into BL_PROJ_BUILD (GUId, Proj_Name, Ctn_Code) values ('p1', '道路', '510104')");
+            Assert.Equal(1, da.RunSql("insert into BL_PROJ_BUILD (GUId, Proj_Name, Ctn_Code) values ('p1', '道路', '510104')"));
 
             IDataParameter[] prams = DataFactory.GetParameter(DatabaseType.Access, 2);
             prams[0].Value = "510104";
@@ -30,6 +30,7 @@ namespace BuildLandOffer.Tests
                 Assert.True(reader.Read());
                 Assert.Equal("青羊区", reader["ctn_name"].ToString());
             }
+            Assert.Equal(2, da.RunSql("update sysCanton_Code set status='1' where PARENT_CODE=510101"));
 
             DataTable dt;
             da.RunSql("select * from BL_PROJ_BUILD", out dt, true);
@@ -50,8 +51,10 @@ namespace BuildLandOffer.Tests
 
             da = DataFactory.GetInstance(true, DatabaseType.Access);
             da.RunSql("insert into sysCtn_Paramter (CTN_CODE) values (510104)");
+            Assert.True(da.DataExists("sysCtn_Paramter", "where CTN_CODE=510104"));
+            da.RunSql("insert into sysCtn_Paramter (CTN_CODE) values (510105)");
             da.Close(true);
-            Assert.Single(Db.Query(file, "select * from sysCtn_Paramter").Rows);
+            Assert.Equal(2, Db.Query(file, "select * from sysCtn_Paramter").Rows.Count);
         }
 
         [Fact]
