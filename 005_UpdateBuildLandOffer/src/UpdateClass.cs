@@ -65,12 +65,11 @@ namespace UpdateBuildLandOffer
                 ExecuteSqlModle(strSql, "sysCanton_Code", "status");
 
                 //土地用途分类
+                // The delete runs in the same transaction as the inserts below, so a database
+                // where the batch fails keeps its classification table.
                 ArrayList SQLStringList = new ArrayList();
                 SQLStringList.Add("delete from BL_TDYT_TYPE");
-                ExecuteSqlTran(SQLStringList);
-                ExecuteSqlTranModle(SQLStringList);
 
-                SQLStringList = new ArrayList();
                 //图幅号增加长度
                 SQLStringList.Add("alter table BL_Land alter column Map_NO text(255)");
                 SQLStringList.Add("alter table BLBH_Land alter column Map_NO text(255)");
@@ -250,9 +249,8 @@ namespace UpdateBuildLandOffer
                 SQLStringList.Add("insert into BL_TDYT_TYPE(ID_TDYT,NA_TDYT,ID_TDYT_PARENT) values('24','其他海域','0')");
                 #endregion
 
-                // The delete of BL_TDYT_TYPE ran and was committed earlier in its own transaction.
-                // If this batch fails, the classification table is left empty rather than
-                // restored.
+                // The delete of BL_TDYT_TYPE is the first statement of this batch. If the batch
+                // fails, the database's transaction is rolled back and its table keeps its rows.
                 if (SQLStringList.Count > 0)
                 {
                     ExecuteSqlTran(SQLStringList);

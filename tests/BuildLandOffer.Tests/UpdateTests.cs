@@ -63,5 +63,16 @@ namespace BuildLandOffer.Tests
             Assert.Equal("5", Db.Query(file, "select version from BL_PROJ_APP").Rows[0][0].ToString());
             Assert.Single(Db.Query(file, "select * from MSysObjects where Name='BL_PROJ_GTDCXZ' and Flags=0 and Type=1").Rows);
         }
+
+        [Fact]
+        public void UpgradeThatFailsForADatabaseLeavesItsLandUseClasses()
+        {
+            string install = OldInstall();
+            string file = install + "Data/old.mdb";
+            Db.Run(file, "drop table BLXZ_Land");
+            int classes = Db.Query(file, "select * from BL_TDYT_TYPE").Rows.Count;
+            Assert.ThrowsAny<System.Exception>(() => new UpdateClass(install, new ProgressBar()).DoUpdate());
+            Assert.Equal(classes, Db.Query(file, "select * from BL_TDYT_TYPE").Rows.Count);
+        }
     }
 }
