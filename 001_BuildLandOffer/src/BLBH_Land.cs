@@ -889,6 +889,8 @@ namespace BuildLandOffer
         {
             //为了焦点离开单元格，保证数据可以保存
             base.SaveData();
+            // The Id array is read again in the grid's present order, which a sort by 序号 changes.
+            InitData();
 
             //插入边长，只要调用保存以后，边长是一定要插入的，不管删除还是增加，都要重新重算边长
             GetBorderLength();
@@ -1410,7 +1412,8 @@ namespace BuildLandOffer
             double[] mj = new double[count];
             DataTable[] bhDv = new DataTable[count];
             double bigIn = 0d;
-            bool check = true;
+            // With no stored ring (points added but not saved yet) there is no area to compute.
+            bool check = count > 0;
             double realmj = 0d;
             for (int i = 0; i < count; i++)
             {
@@ -1456,8 +1459,7 @@ namespace BuildLandOffer
             {
                 // The largest ring is taken as the outer boundary and every other ring as a hole,
                 // so area = largest − (sum of the rest). With rings of 5, 1 and 0.5 the area is 5
-                // − 1.5 = 3.5. This assumes holes never exceed the outer ring. With count == 0,
-                // mj[0] throws.
+                // − 1.5 = 3.5. This assumes holes never exceed the outer ring.
                 bigIn = mj[0];// 找出环中面积最大的那个环，所有环的面积和 - 最大环的面积 = 地块面积
                 double sumAll = bigIn;
                 for (int i = 1; i < count; i++)
@@ -1831,9 +1833,10 @@ namespace BuildLandOffer
 
         private void btnCheck_Click(object sender, EventArgs e)
         {
-            // GetPoints saves before checking. If the save fails, an empty list is checked and "no
-            // intersection" is reported.
+            // GetPoints saves before checking. If the save fails, or there are no points, the list
+            // is empty and nothing is reported.
             List<Point[]> li = GetPoints();
+            if (li.Count == 0) return;
             string str = LineIntersects.Instance.CheckLineIntersects(li);
             if (string.IsNullOrEmpty(str)) MessageBox.Show("无相交点");
             else MessageBox.Show(str);

@@ -497,9 +497,13 @@ namespace BuildLandOffer
                 {
                     dataGridViewEx1.Delete(dataGridViewEx1.Y);
                     // The deletion is saved at once, recalculating the region totals, and the grid
-                    // is then reloaded.
-                    Save(true);
-                    DataGridBind();
+                    // is then reloaded. When a row breaks the area rule nothing is saved: the rule
+                    // is shown and the grid keeps the deletion and the edits until they are fixed.
+                    string result = Save(true);
+                    if (result != "")
+                        MessageBox.Show(result);
+                    else
+                        DataGridBind();
                 }
             }
             else

@@ -46,11 +46,10 @@ namespace BuildLandOffer
         //确定
         private void btnOk_Click(object sender, EventArgs e)
         { 
-            // The duplicate lookup runs on the untrimmed name before any checks, while the insert
-            // uses the trimmed name, so a name differing only by surrounding spaces is not caught
-            // here.
+            // The duplicate lookup runs on the trimmed name before any checks, as the insert
+            // stores it.
             BL_PROJ_BUILD_TableClass blProjectBuild = new BL_PROJ_BUILD_TableClass();
-            DataTable blProjBuildData = blProjectBuild.SearchData(tbProName.Text);
+            DataTable blProjBuildData = blProjectBuild.SearchData(tbProName.Text.Trim());
             // Checks run in this order and stop at the first failure: empty name, the 市辖区
             // district, empty district, illegal characters, duplicate name.
             if (tbProName.Text.Trim() == "")

@@ -80,6 +80,10 @@ namespace BuildLandOffer
                     {
                         MessageBox.Show("请选择保存路径", "选择路径");
                     }
+                    else if (string.Equals(new FileInfo(textBox1.Text).FullName, fi.FullName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        MessageBox.Show("不能保存为模板数据库，请选择其它保存路径", "选择路径");
+                    }
                     else
                     {
                         //先检测是否存在该文件，有的话直接删除
@@ -88,9 +92,8 @@ namespace BuildLandOffer
                             File.Delete(textBox1.Text);
                         }
                         // CopyTo without overwrite throws if the target exists, so the delete
-                        // above is what lets a user re-pick an existing file; if the target path
-                        // is the template itself, the delete removes the only template before the
-                        // copy.
+                        // above is what lets a user re-pick an existing file; the template itself
+                        // is refused above, so the delete never removes it.
                         fi.CopyTo(textBox1.Text);
                         //复制模板数据库，写入系统参数
                         string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + textBox1.Text.Trim() + ";Jet OLEDB:Database Password=";

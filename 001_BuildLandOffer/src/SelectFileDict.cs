@@ -49,8 +49,8 @@ namespace BuildLandOffer
             else
             {
                 // With no rows, one placeholder row repeats the message in both columns and the
-                // tooltip.
-                lvFileDict.Items.Add("没在申请书中选择具体办理内容，暂时无法选择对应材料", "没在申请书中选择具体办理内容，暂时无法选择对应材料", 0);
+                // tooltip. Its key is empty, so 确定 does not take it for a material.
+                lvFileDict.Items.Add("", "没在申请书中选择具体办理内容，暂时无法选择对应材料", 0);
                 lvFileDict.Items[0].SubItems.Add("没在申请书中选择具体办理内容，暂时无法选择对应材料");
                 lvFileDict.Items[0].ToolTipText = "没在申请书中选择具体办理内容，暂时无法选择对应材料";
             }
@@ -58,8 +58,9 @@ namespace BuildLandOffer
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Focus can remain on an item after it is deselected, so both are required.
-            if (lvFileDict.FocusedItem != null && lvFileDict.FocusedItem.Selected)
+            // Focus can remain on an item after it is deselected, so both are required; the
+            // placeholder row (empty key) is no material.
+            if (lvFileDict.FocusedItem != null && lvFileDict.FocusedItem.Selected && lvFileDict.FocusedItem.Name != "")
             {
                 fileNo = lvFileDict.FocusedItem.SubItems[0].Text.ToString();
                 fileName = lvFileDict.FocusedItem.SubItems[1].Text.ToString();

@@ -124,6 +124,15 @@ namespace BuildLandOffer.Tests
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("5", rows.Rows[0]["F2"].ToString());
             Assert.Equal("5", CurrencyFunction.GetCurrentData(projId, "Proj_Id", "BL_PROJ_APP").Rows[0]["ZMJ"].ToString());
+
+            // A row that breaks the area rule: nothing is saved, the rule is shown and the grid keeps the deletion.
+            Add(form, 510104, "春熙街道");
+            Set(form, 2, 1, 2, 0);
+            Ui.Get<DataGridView>(form.dataGridViewEx1, "grid").Rows[1].Selected = true;
+            Assert.Equal(new[] { "你确认要删除当前行吗？", "数据不符合'基本农田<=合计' 并且 '耕地<=合计'规则" },
+                Ui.Click(form, "btnDelete_Click", DialogResult.Yes));
+            Assert.Equal(2, form.dataGridViewEx1.DataSource.Rows.Count);
+            Assert.Equal(2, CurrencyFunction.GetCurrentDataSql("select * from BL_Land_Class_Detail").Rows.Count);
         }
 
         /// <summary>申请表第一页 in main's tree, the kind chosen, then main's 保存.</summary>
@@ -147,6 +156,11 @@ namespace BuildLandOffer.Tests
             ListView list = Ui.Get<ListView>(empty, "lvFileDict");
             Assert.Equal("没在申请书中选择具体办理内容，暂时无法选择对应材料", list.Items[0].Text);
             Assert.Equal(new[] { "未选择项" }, Ui.Click(empty, "btnOk_Click"));
+            empty.Show();
+            list.Items[0].Selected = true;
+            list.Items[0].Focused = true;
+            Assert.Equal(new[] { "未选择项" }, Ui.Click(empty, "btnOk_Click"));
+            Assert.Equal("", CurrencyFunction.GetCurrentData(Projects.Field(node, 0), "Id", "BL_PROJ_DATA").Rows[0]["File_No"].ToString());
 
             main.Show();
             ChooseApplicationKind(main, "用地预审与选址");

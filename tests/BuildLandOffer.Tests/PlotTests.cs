@@ -213,6 +213,44 @@ namespace BuildLandOffer.Tests
         }
 
         [Fact]
+        public void PointsSortedBySequenceAreSavedOnTheirOwnIds()
+        {
+            Db.Fresh();
+            Main main;
+            TreeNode record = Projects.NewRecord(out main);
+            Import(record, Plots);
+            string plotNode = Projects.Field(record.Nodes[1], 0);
+            string ids = "select Id, Pnt_No from BLBH_Land_Detail where Pid = ? order by Id";
+            object plotId = BL_Land_TableClass.GetBHData(plotNode).Rows[0]["Id"];
+            DataTable before = CurrencyFunction.Query(ids, plotId);
+            BLBH_Land form = new BLBH_Land(plotNode);
+            form.Show();
+            form.dgvLandDetail.Sort(form.dgvLandDetail.Columns[2], System.ComponentModel.ListSortDirection.Descending);
+            Assert.Equal("J8", form.dgvLandDetail.Rows[0].Cells[3].Value.ToString());
+            Assert.True(form.SaveData());
+            DataTable after = CurrencyFunction.Query(ids, plotId);
+            for (int i = 0; i < before.Rows.Count; i++)
+                Assert.Equal(before.Rows[i]["Pnt_No"], after.Rows[i]["Pnt_No"]);
+        }
+
+        [Fact]
+        public void AreaOfPointsNotYetSavedLeavesTheAreaAsItWas()
+        {
+            Db.Fresh();
+            Main main;
+            TreeNode record = Projects.NewRecord(out main);
+            Import(record, Plots);
+            BLBH_Land form = new BLBH_Land(Projects.Field(record.Nodes[2], 0));
+            form.Show();
+            DeleteRows(form, 0, 1, 2);
+            AddPoint(form, "K1", 3381000d, 35501000d, 1);
+            AddPoint(form, "K2", 3381000d, 35501300d, 1);
+            AddPoint(form, "K3", 3381300d, 35501000d, 1);
+            Assert.Empty(Ui.Click(form, "btnArea_Click"));
+            Assert.Equal("4.5", Ui.Get<Control>(form, "txtPlotArea").Text);
+        }
+
+        [Fact]
         public void LandUsePickerWritesTheChosenUseIntoEitherOwner()
         {
             Db.Fresh();

@@ -10,11 +10,11 @@ namespace BuildLandOffer.Tests
     [Collection("database")]
     public class ProgramTests
     {
-        static frmNewData NewDataForm(UserLogin login, string path, string ctnName)
+        static frmNewData NewDataForm(UserLogin login, string path, string ctnName, string template = null)
         {
             frmNewData form = new frmNewData(login);
             typeof(frmNewData).GetField("fi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(form, new FileInfo(Db.Template));
+                .SetValue(form, new FileInfo(template ?? Db.Template));
             form.CtnCode = "510104";
             form.CtnName = ctnName;
             form.CtnAbb = "锦江";
@@ -48,6 +48,10 @@ namespace BuildLandOffer.Tests
             Assert.Equal(new[] { "行政区不能选择市辖区" }, Ui.Click(NewDataForm(login, path, "市辖区"), "button1_Click"));
             Assert.Equal(new[] { "请选择保存路径" }, Ui.Click(NewDataForm(login, "", "锦江区"), "button1_Click"));
             Assert.False(File.Exists(path));
+            string template = Path.Combine(Db.NewFolder(), "Bl_Model.MDB");
+            File.Copy(Db.Template, template);
+            Assert.Equal(new[] { "不能保存为模板数据库，请选择其它保存路径" }, Ui.Click(NewDataForm(login, template, "锦江区", template), "button1_Click"));
+            Assert.Empty(Db.Query(template, "select * from sysCtn_Paramter").Rows);
 
             Assert.Equal(new[] { "请选择数据库" }, Ui.Click(login, "btnOk_Click"));
             login.tbDsSelect.Text = path;
