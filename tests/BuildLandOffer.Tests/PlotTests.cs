@@ -186,16 +186,24 @@ namespace BuildLandOffer.Tests
             Ui.Click(form, "btnDel_Click", DialogResult.Yes);
         }
 
-        [Fact]
-        public void PointsLeftAfterADeleteAreSavedOnTheirOwnIdsAndAddedPointsGetNewOnes()
+        /// <summary>The 补划 table of plot 1 or 2 of Plots, shown, in a fresh database.</summary>
+        static BLBH_Land ShownPlot(int plot, out string plotNode)
         {
             Db.Fresh();
             Main main;
             TreeNode record = Projects.NewRecord(out main);
             Import(record, Plots);
-            string plotNode = Projects.Field(record.Nodes[1], 0);
+            plotNode = Projects.Field(record.Nodes[plot], 0);
             BLBH_Land form = new BLBH_Land(plotNode);
             form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void PointsLeftAfterADeleteAreSavedOnTheirOwnIdsAndAddedPointsGetNewOnes()
+        {
+            string plotNode;
+            BLBH_Land form = ShownPlot(1, out plotNode);
             DeleteRows(form, 2);
             Assert.Equal(7, form.dgvLandDetail.Rows.Count);
             Assert.Equal("J4", form.dgvLandDetail.Rows[2].Cells[3].Value.ToString());
@@ -215,16 +223,11 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void PointsSortedBySequenceAreSavedOnTheirOwnIds()
         {
-            Db.Fresh();
-            Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
-            string plotNode = Projects.Field(record.Nodes[1], 0);
+            string plotNode;
+            BLBH_Land form = ShownPlot(1, out plotNode);
             string ids = "select Id, Pnt_No from BLBH_Land_Detail where Pid = ? order by Id";
             object plotId = BL_Land_TableClass.GetBHData(plotNode).Rows[0]["Id"];
             DataTable before = CurrencyFunction.Query(ids, plotId);
-            BLBH_Land form = new BLBH_Land(plotNode);
-            form.Show();
             form.dgvLandDetail.Sort(form.dgvLandDetail.Columns[2], System.ComponentModel.ListSortDirection.Descending);
             Assert.Equal("J8", form.dgvLandDetail.Rows[0].Cells[3].Value.ToString());
             Assert.True(form.SaveData());
@@ -236,12 +239,8 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void AreaOfPointsNotYetSavedLeavesTheAreaAsItWas()
         {
-            Db.Fresh();
-            Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
-            BLBH_Land form = new BLBH_Land(Projects.Field(record.Nodes[2], 0));
-            form.Show();
+            string plotNode;
+            BLBH_Land form = ShownPlot(2, out plotNode);
             DeleteRows(form, 0, 1, 2);
             AddPoint(form, "K1", 3381000d, 35501000d, 1);
             AddPoint(form, "K2", 3381000d, 35501300d, 1);
