@@ -35,13 +35,20 @@ namespace BuildLandOffer.Tests
                 Main.SavePlot(record, plot);
         }
 
+        /// <summary>A survey record in a fresh database with Plots imported.</summary>
+        static TreeNode ImportedRecord(out Main main)
+        {
+            Db.Fresh();
+            TreeNode record = Projects.NewRecord(out main);
+            Import(record, Plots);
+            return record;
+        }
+
         [Fact]
         public void ImportedPlotGetsItsEdgeLengthsAndAreaInTheBoundaryPointTable()
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             Assert.Equal(new[] { "坐标说明", "一号地块", "二号地块" }, new[] { record.Nodes[0].Text, record.Nodes[1].Text, record.Nodes[2].Text });
 
             BLBH_Land form = new BLBH_Land(Projects.Field(record.Nodes[1], 0));
@@ -57,10 +64,8 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void ExportedPlotsImportAgainAsTheSamePlots()
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             string exported = Path.Combine(Db.NewFolder(), "out.txt");
             Assert.Equal(2, Main.WritePlots(record, exported));
 
@@ -80,10 +85,8 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void DeletingPlotsKeepsTheRecordAndDeletingTheRecordRemovesAll()
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             main.DeletePlots(record);
             Assert.Single(record.Nodes);
             Assert.Empty(CurrencyFunction.GetCurrentDataSql("select * from BLBH_Land").Rows);
@@ -146,10 +149,8 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void PointsAddedAndPastedInTheTableAreSaved()
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             BLBH_Land form = new BLBH_Land(Projects.Field(record.Nodes[2], 0));
             AddPoint(form, "K4", 3381100d, 35501100d, 1);
 
@@ -189,10 +190,8 @@ namespace BuildLandOffer.Tests
         /// <summary>The 补划 table of plot 1 or 2 of Plots, shown, in a fresh database.</summary>
         static BLBH_Land ShownPlot(int plot, out string plotNode)
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             plotNode = Projects.Field(record.Nodes[plot], 0);
             BLBH_Land form = new BLBH_Land(plotNode);
             form.Show();
@@ -252,10 +251,8 @@ namespace BuildLandOffer.Tests
         [Fact]
         public void LandUsePickerWritesTheChosenUseIntoEitherOwner()
         {
-            Db.Fresh();
             Main main;
-            TreeNode record = Projects.NewRecord(out main);
-            Import(record, Plots);
+            TreeNode record = ImportedRecord(out main);
             BLBH_Land plot = new BLBH_Land(Projects.Field(record.Nodes[1], 0));
             AddNewKcdjzl kcdj = Projects.RecordForm(main, "2", "锦江区", "510104", "");
             foreach (frmTdytType picker in new frmTdytType[] { new SelectPurpose(plot), new frmTdytType(kcdj) })
