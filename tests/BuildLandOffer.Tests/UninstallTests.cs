@@ -6,7 +6,7 @@ namespace BuildLandOffer.Tests
 {
     public class UninstallTests
     {
-        static readonly string Built = Path.GetFullPath(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../004_CustomInstall"));
+        static readonly string Built = Path.GetFullPath(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../CustomInstall"));
 
         [Fact]
         public void UninstallRemovesDataAndConfigBesideTheInstaller()
