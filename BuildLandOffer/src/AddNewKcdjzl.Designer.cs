@@ -118,7 +118,7 @@ namespace BuildLandOffer
             this.txtYtmc.ReadOnly = true;
             this.txtYtmc.Size = new System.Drawing.Size(237, 21);
             this.txtYtmc.TabIndex = 6;
-            this.txtYtmc.Click += new System.EventHandler(this.textBoxEx1_Click);
+            this.txtYtmc.Click += new System.EventHandler(this.txtYtmc_Click);
             // 
             // lblYtmc
             // 

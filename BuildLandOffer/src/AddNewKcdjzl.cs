@@ -160,7 +160,7 @@ namespace BuildLandOffer
                 }
             }
         }
-        private void textBoxEx1_Click(object sender, EventArgs e)
+        private void txtYtmc_Click(object sender, EventArgs e)
         {
             var frmTdytType = new frmTdytType(this);
             frmTdytType.ShowDialog();

@@ -28,10 +28,10 @@ namespace BuildLandOffer
         /// </summary>
         private void InitializeComponent()
         {
-            this.label1 = new System.Windows.Forms.Label();
-            this.textBox1 = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.lbSavePath = new System.Windows.Forms.Label();
+            this.tbSavePath = new System.Windows.Forms.TextBox();
+            this.btnOk = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             this.lbCitySelect = new System.Windows.Forms.Label();
             this.tbCitySelect = new System.Windows.Forms.TextBox();
             this.btnSelectCity = new BuildLandControlLibrary.ImageButtonEx();
@@ -40,44 +40,44 @@ namespace BuildLandOffer
             ((System.ComponentModel.ISupportInitialize)(this.IbSelDB)).BeginInit();
             this.SuspendLayout();
             // 
-            // label1
+            // lbSavePath
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(24, 65);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(53, 12);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "保存路径";
+            this.lbSavePath.AutoSize = true;
+            this.lbSavePath.Location = new System.Drawing.Point(24, 65);
+            this.lbSavePath.Name = "lbSavePath";
+            this.lbSavePath.Size = new System.Drawing.Size(53, 12);
+            this.lbSavePath.TabIndex = 1;
+            this.lbSavePath.Text = "保存路径";
             // 
-            // textBox1
+            // tbSavePath
             // 
-            this.textBox1.BackColor = System.Drawing.SystemColors.Window;
-            this.textBox1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.textBox1.Location = new System.Drawing.Point(83, 61);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new System.Drawing.Size(210, 21);
-            this.textBox1.TabIndex = 2;
+            this.tbSavePath.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSavePath.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.tbSavePath.Location = new System.Drawing.Point(83, 61);
+            this.tbSavePath.Name = "tbSavePath";
+            this.tbSavePath.ReadOnly = true;
+            this.tbSavePath.Size = new System.Drawing.Size(210, 21);
+            this.tbSavePath.TabIndex = 2;
             // 
-            // button1
+            // btnOk
             // 
-            this.button1.Location = new System.Drawing.Point(139, 94);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(58, 23);
-            this.button1.TabIndex = 22;
-            this.button1.Text = "确定";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnOk.Location = new System.Drawing.Point(139, 94);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(58, 23);
+            this.btnOk.TabIndex = 22;
+            this.btnOk.Text = "确定";
+            this.btnOk.UseVisualStyleBackColor = true;
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
-            // button2
+            // btnCancel
             // 
-            this.button2.Location = new System.Drawing.Point(235, 94);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(58, 23);
-            this.button2.TabIndex = 23;
-            this.button2.Text = "取消";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnCancel.Location = new System.Drawing.Point(235, 94);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(58, 23);
+            this.btnCancel.TabIndex = 23;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // lbCitySelect
             // 
@@ -133,11 +133,11 @@ namespace BuildLandOffer
             this.Controls.Add(this.tbCitySelect);
             this.Controls.Add(this.btnSelectCity);
             this.Controls.Add(this.lbCitySelect);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOk);
             this.Controls.Add(this.IbSelDB);
-            this.Controls.Add(this.textBox1);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.tbSavePath);
+            this.Controls.Add(this.lbSavePath);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "frmNewData";
@@ -155,15 +155,15 @@ namespace BuildLandOffer
 
         #endregion
 
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.TextBox textBox1;
+        private System.Windows.Forms.Label lbSavePath;
+        private System.Windows.Forms.TextBox tbSavePath;
         private BuildLandControlLibrary.ImageButtonEx IbSelDB;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button btnOk;
+        private System.Windows.Forms.Button btnCancel;
         private BuildLandControlLibrary.ImageButtonEx btnSelectCity;
         private System.Windows.Forms.Label lbCitySelect;
         public System.Windows.Forms.TextBox tbCitySelect;
-        private System.Windows.Forms.Form prafrm;
+        private System.Windows.Forms.Form parentForm;
 
     }
 }

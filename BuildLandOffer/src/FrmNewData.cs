@@ -17,7 +17,7 @@ namespace BuildLandOffer
         public frmNewData(Form frm)
         {
             InitializeComponent();
-            prafrm = frm;
+            parentForm = frm;
         }
 
         string ctnCode = "";
@@ -60,11 +60,11 @@ namespace BuildLandOffer
             fi.IsReadOnly = false;
             if (dlgOpen.ShowDialog() == DialogResult.OK)//打开dialog，
             {
-                textBox1.Text = dlgOpen.FileName; //dlgOpen.filename是他的文件名（包含路径）
+                tbSavePath.Text = dlgOpen.FileName; //dlgOpen.filename是他的文件名（包含路径）
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnOk_Click(object sender, EventArgs e)
         {
             if (this.tbCitySelect.Text == "")
             {
@@ -76,27 +76,27 @@ namespace BuildLandOffer
                     MessageBox.Show("行政区不能选择市辖区", "请选择具体行政区");
                 }
                 else
-                    if (textBox1.Text == "")
+                    if (tbSavePath.Text == "")
                     {
                         MessageBox.Show("请选择保存路径", "选择路径");
                     }
-                    else if (string.Equals(new FileInfo(textBox1.Text).FullName, fi.FullName, StringComparison.OrdinalIgnoreCase))
+                    else if (string.Equals(new FileInfo(tbSavePath.Text).FullName, fi.FullName, StringComparison.OrdinalIgnoreCase))
                     {
                         MessageBox.Show("不能保存为模板数据库，请选择其它保存路径", "选择路径");
                     }
                     else
                     {
                         //先检测是否存在该文件，有的话直接删除
-                        if (File.Exists(textBox1.Text))
+                        if (File.Exists(tbSavePath.Text))
                         {
-                            File.Delete(textBox1.Text);
+                            File.Delete(tbSavePath.Text);
                         }
                         // CopyTo without overwrite throws if the target exists, so the delete
                         // above is what lets a user re-pick an existing file; the template itself
                         // is refused above, so the delete never removes it.
-                        fi.CopyTo(textBox1.Text);
+                        fi.CopyTo(tbSavePath.Text);
                         //复制模板数据库，写入系统参数
-                        string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + textBox1.Text.Trim() + ";Jet OLEDB:Database Password=";
+                        string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tbSavePath.Text.Trim() + ";Jet OLEDB:Database Password=";
                         OleDbConnection Connection = new OleDbConnection(connectionString);
 
                         //打开连接，删除空数据
@@ -118,8 +118,8 @@ namespace BuildLandOffer
 
                         // The hard cast assumes the form passed to the constructor is a UserLogin;
                         // any other opener throws InvalidCastException here.
-                        UserLogin frmLast = (UserLogin)prafrm;
-                        frmLast.tbDsSelect.Text = textBox1.Text.Trim();
+                        UserLogin frmLast = (UserLogin)parentForm;
+                        frmLast.tbDsSelect.Text = tbSavePath.Text.Trim();
 
                         this.Close();
 
@@ -135,7 +135,7 @@ namespace BuildLandOffer
             SelectCity.ShowDialog(); 
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             // FlagC marks a cancel so the caller can tell it apart from a completed create, since
             // both paths close the form.

@@ -19,7 +19,7 @@ namespace BuildLandOffer.Tests
             form.CtnName = ctnName;
             form.CtnAbb = "锦江";
             form.tbCitySelect.Text = "行政区代码：510104";
-            Ui.Type(form, "textBox1", path);
+            Ui.Type(form, "tbSavePath", path);
             return form;
         }
 
@@ -28,7 +28,7 @@ namespace BuildLandOffer.Tests
         {
             string path = Path.Combine(Db.NewFolder(), "锦江.mdb");
             UserLogin login = new UserLogin();
-            Ui.Click(NewDataForm(login, path, "锦江区"), "button1_Click");
+            Ui.Click(NewDataForm(login, path, "锦江区"), "btnOk_Click");
             Assert.Equal(path, login.tbDsSelect.Text);
             Assert.Equal("锦江区", Db.Query(path, "select CTN_NAME from sysCtn_Paramter").Rows[0][0]);
 
@@ -44,13 +44,13 @@ namespace BuildLandOffer.Tests
             UserLogin login = new UserLogin();
             frmNewData noDistrict = NewDataForm(login, path, "锦江区");
             noDistrict.tbCitySelect.Text = "";
-            Assert.Equal(new[] { "请选择行政区" }, Ui.Click(noDistrict, "button1_Click"));
-            Assert.Equal(new[] { "行政区不能选择市辖区" }, Ui.Click(NewDataForm(login, path, "市辖区"), "button1_Click"));
-            Assert.Equal(new[] { "请选择保存路径" }, Ui.Click(NewDataForm(login, "", "锦江区"), "button1_Click"));
+            Assert.Equal(new[] { "请选择行政区" }, Ui.Click(noDistrict, "btnOk_Click"));
+            Assert.Equal(new[] { "行政区不能选择市辖区" }, Ui.Click(NewDataForm(login, path, "市辖区"), "btnOk_Click"));
+            Assert.Equal(new[] { "请选择保存路径" }, Ui.Click(NewDataForm(login, "", "锦江区"), "btnOk_Click"));
             Assert.False(File.Exists(path));
             string template = Path.Combine(Db.NewFolder(), "Bl_Model.MDB");
             File.Copy(Db.Template, template);
-            Assert.Equal(new[] { "不能保存为模板数据库，请选择其它保存路径" }, Ui.Click(NewDataForm(login, template, "锦江区", template), "button1_Click"));
+            Assert.Equal(new[] { "不能保存为模板数据库，请选择其它保存路径" }, Ui.Click(NewDataForm(login, template, "锦江区", template), "btnOk_Click"));
             Assert.Empty(Db.Query(template, "select * from sysCtn_Paramter").Rows);
 
             Assert.Equal(new[] { "请选择数据库" }, Ui.Click(login, "btnOk_Click"));
