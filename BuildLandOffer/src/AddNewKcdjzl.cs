@@ -182,7 +182,7 @@ namespace BuildLandOffer
             string[] labid = mainForm.tvButtom.SelectedNode.Tag.ToString().Split('♀');
             // If the selection is not the parent, its first child is assumed to be; the selection
             // must not be null.
-            if (labid[0].ToString() != PraId)
+            if (labid[0] != PraId)
                 mainForm.tvButtom.SelectedNode = mainForm.tvButtom.SelectedNode.FirstNode;
             var menu = new ContextMenuStrip();
 

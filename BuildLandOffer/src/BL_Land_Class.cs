@@ -389,7 +389,7 @@ namespace BuildLandOffer
                         }
                     }
                     dataGridViewEx1.TypeParent = 1;
-                    dataGridViewEx1.AddNew(this.Tag.ToString(), cityname, townname, _sortOrder, landClassId.ToString());
+                    dataGridViewEx1.AddNew(this.Tag.ToString(), cityname, townname, _sortOrder, landClassId);
                 }
             }
             else MessageBox.Show("请先选择‘市县区’！");

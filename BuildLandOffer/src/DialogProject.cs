@@ -39,7 +39,7 @@ namespace BuildLandOffer
             {
                 SelectCity selectCity = new SelectCity(this, 1,
                     int.Parse(ctnParamter.Rows[0]["CTN_CODE"].ToString()),
-                    Convert.ToInt32(0));
+                    0);
                 selectCity.ShowDialog();
             }
         }

@@ -53,7 +53,7 @@ namespace BuildLandOffer
         private void IbSelDB_Click(object sender, EventArgs e)
         {
             SaveFileDialog dlgOpen = new SaveFileDialog();//打开对话框
-            dlgOpen.Filter = "Access文件(*.mdb)|*.mdb|所有文件(*.*)|*.*"; ; //打开目标文件的类型
+            dlgOpen.Filter = "Access文件(*.mdb)|*.mdb|所有文件(*.*)|*.*"; //打开目标文件的类型
             dlgOpen.FileName = Application.StartupPath + "\\Data\\Bl_Model1.MDB";
             // Clears the read-only attribute on the template so the copy does not inherit it and
             // stays writable for the delete and insert.

@@ -774,7 +774,7 @@ namespace BuildLandOffer
                 // Top-level sites are the row's 1-based position padded to three digits, so the
                 // 1st region gets "001" and the 12th gets "012". The numbering follows the order
                 // the query returns rows in.
-                string mySite = (Convert.ToInt32(i + 1)).ToString("000");
+                string mySite = (i + 1).ToString("000");
                 sql = "UPDATE sysCanton_Code SET Site='" + mySite + "' WHERE Ctn_Code=" + xzqDt.Rows[i]["Ctn_Code"].ToString();
                 CurrencyFunction.RunSql(sql);
                 UpdateData(xzqDt.Rows[i]["Ctn_Code"].ToString(), mySite);
@@ -798,7 +798,7 @@ namespace BuildLandOffer
                 // A child's site is its parent's site plus its own 1-based position in three
                 // digits. The 2nd child of "001" becomes "001002", and that child's 3rd child
                 // becomes "001002003", so each level adds three characters.
-                string mySite = pSort + (Convert.ToInt32(i + 1)).ToString("000"); ;
+                string mySite = pSort + (i + 1).ToString("000");
                 sql = "UPDATE sysCanton_Code SET Site='" + mySite + "' WHERE Ctn_Code=" + SiteDt.Rows[i]["Ctn_Code"].ToString();
                 CurrencyFunction.RunSql(sql);
                 // This recurses depth-first, so each subtree is fully renumbered before its next

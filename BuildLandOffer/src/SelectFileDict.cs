@@ -62,8 +62,8 @@ namespace BuildLandOffer
             // placeholder row (empty key) is no material.
             if (lvFileDict.FocusedItem != null && lvFileDict.FocusedItem.Selected && lvFileDict.FocusedItem.Name != "")
             {
-                fileNo = lvFileDict.FocusedItem.SubItems[0].Text.ToString();
-                fileName = lvFileDict.FocusedItem.SubItems[1].Text.ToString();
+                fileNo = lvFileDict.FocusedItem.SubItems[0].Text;
+                fileName = lvFileDict.FocusedItem.SubItems[1].Text;
 
                 // The owner must be OtherFile or the cast throws; it is refreshed before this
                 // dialog closes.

@@ -395,7 +395,7 @@ namespace Valnomex.DataAccess
             if (prams != null)
             {
                 foreach (IDataParameter parameter in prams)
-                    cmd.Parameters.Add((object)(parameter));
+                    cmd.Parameters.Add(parameter);
             }
             return cmd;
         }
