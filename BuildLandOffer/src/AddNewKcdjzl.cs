@@ -23,12 +23,12 @@ namespace BuildLandOffer
         private BL_PROJ_DATA_TableClass blProjDataClass = new BL_PROJ_DATA_TableClass();
         private BL_PROJ_APP_TableClass blProjAppClass = new BL_PROJ_APP_TableClass();
         public string kcdjzlxzq = "";
-        private Form parentFrom;
+        private Form parentForm;
 
         public AddNewKcdjzl(Form form)
         {
             InitializeComponent();
-            parentFrom = form;
+            parentForm = form;
         }
 
         #region 土地用途名称
@@ -171,8 +171,8 @@ namespace BuildLandOffer
         {
             // From DialogProject the records are saved but no tree node is added; any other owner
             // must be Main or the cast throws.
-            if (parentFrom.Name == "DialogProject") return;
-            var mainForm = (Main)parentFrom;
+            if (parentForm.Name == "DialogProject") return;
+            var mainForm = (Main)parentForm;
             
             var child = new TreeNode();
             child.Text = text;

@@ -14,7 +14,7 @@ namespace BuildLandOffer
         #region 变量
 
         //使用过程中需要的变量定义
-        private Look_Picture from = null;                                //查看图形form
+        private Look_Picture lookPicture = null;                                //查看图形form
         private int initCount = 0;                                            //初始化点数
         private int SeRCount = 0;                                             //记录选中行的个数
         private string[][] Myarray = new string[0][];                         //复制时存放数据的数组
@@ -1683,8 +1683,8 @@ namespace BuildLandOffer
             //检查无误才执行以下代码
             if (ck)
             {
-                from = new Look_Picture(rowId, this);
-                from.ShowDialog();
+                lookPicture = new Look_Picture(rowId, this);
+                lookPicture.ShowDialog();
             }
         }
         #endregion
@@ -1756,12 +1756,12 @@ namespace BuildLandOffer
                 DataColumn RowId = new DataColumn("RowId", typeof(int));
 
                 //创建查看界面
-                from = new Look_Picture(rowId, this);
+                lookPicture = new Look_Picture(rowId, this);
 
                 //全图
                 if (type == 0)
                 {
-                    from.SelectPoints = null;
+                    lookPicture.SelectPoints = null;
                 }
                 else
                 {
@@ -1782,11 +1782,11 @@ namespace BuildLandOffer
                         dr["RowId"] = int.Parse(dgvLandDetail.SelectedRows[i].Cells["RowId"].Value.ToString());
                         dt.Rows.Add(dr);
                     }
-                    from.SelectPoints = dt;
+                    lookPicture.SelectPoints = dt;
                 }
-                from.PointNum = PointNum;
-                from.YL_type = type;
-                from.ShowDialog();
+                lookPicture.PointNum = PointNum;
+                lookPicture.YL_type = type;
+                lookPicture.ShowDialog();
             }
         }
 
@@ -1817,15 +1817,15 @@ namespace BuildLandOffer
                 }
             }
             //创建查看界面
-            from = new Look_Picture(rowId, this);
-            from.SelectPoints = null;
-            from.PointNum = PointNum;
-            from.YL_type = 0;
+            lookPicture = new Look_Picture(rowId, this);
+            lookPicture.SelectPoints = null;
+            lookPicture.PointNum = PointNum;
+            lookPicture.YL_type = 0;
             //使转换结果和绘图保持一致
             float dpix = 0;
             float dpiy = 0;
             ArrayList re = new ArrayList();
-            ArrayList li2 = from.Change(ref dpix, ref dpiy, ref re);
+            ArrayList li2 = lookPicture.Change(ref dpix, ref dpiy, ref re);
             for (int i = 0; i < li2.Count; i++)
                 li.Add((Point[])li2[i]);
             return li;
@@ -1963,8 +1963,8 @@ namespace BuildLandOffer
                 MessageBox.Show("至少要选中一个点");
             else
             {
-                FrmInput aaa = new FrmInput();
-                if (DialogResult.OK == aaa.ShowDialog())
+                FrmInput frmInput = new FrmInput();
+                if (DialogResult.OK == frmInput.ShowDialog())
                 {
                     // The neighbour count set in FrmInput is read from a static field. Zero
                     // cancels the preview.

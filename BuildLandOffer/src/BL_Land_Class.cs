@@ -293,8 +293,8 @@ namespace BuildLandOffer
         //选择地类信息
         private void btnLandType_Click(object sender, System.EventArgs e)
         {
-            SelectLandType l = new SelectLandType(this, landClassId);
-            l.ShowDialog();
+            SelectLandType selectLandType = new SelectLandType(this, landClassId);
+            selectLandType.ShowDialog();
             // The grid is rebound after the dialog closes, so newly chosen land-type columns show
             // up.
             DataGridBind();
@@ -454,18 +454,18 @@ namespace BuildLandOffer
             {
                 string insertSql = "";
                 string tableId = CurrencyFunction.GetProjectId(nodeId);
-                BL_Land_Class_TableClass tmp = new BL_Land_Class_TableClass();
+                BL_Land_Class_TableClass landClassTable = new BL_Land_Class_TableClass();
                 // All detail rows of this land-class record are deleted before the grid rows are
                 // inserted again, so every grid row must be present in the table when this runs or
                 // it is lost.
-                tmp.DeleteDetail(landClassId);
+                landClassTable.DeleteDetail(landClassId);
                 dt.TableName = "BL_Land_Class_Detail";
                 for (int i = 0; i < dt.Rows.Count; i++)     //遍历保存，行政区到乡镇的多行表格数据
                 {
                     if (isCalu)
                     {
-                        CurrencyFunction C = new CurrencyFunction();
-                        C.CaleCtnAll(ref dt, dt.Rows[i]["Sort_Order"].ToString());//重新计算数据
+                        CurrencyFunction currencyFunction = new CurrencyFunction();
+                        currencyFunction.CaleCtnAll(ref dt, dt.Rows[i]["Sort_Order"].ToString());//重新计算数据
                     }
                     // The key suffix is the current table row count plus one, read again for each
                     // row because each insert grows the table; with 5 existing rows, project id P
@@ -482,7 +482,7 @@ namespace BuildLandOffer
                 }
                 // The grid is reloaded from the database so it shows the saved rows with their new
                 // Ids.
-                dataGridViewEx1.DataSource = tmp.GetLandClassDetail(landClassId, ref wordCount);
+                dataGridViewEx1.DataSource = landClassTable.GetLandClassDetail(landClassId, ref wordCount);
                 BL_Land_Class_TableClass.Instance.TotalLandDataToAppData(tableId);
             }
             return sql;

@@ -14,7 +14,7 @@ namespace BuildLandOffer
         BL_PROJ_BUILD_TableClass blProjBuildClass = new BL_PROJ_BUILD_TableClass();
         BL_PROJ_DATA_TableClass blProjDataClass = new BL_PROJ_DATA_TableClass();
         BL_PROJ_APP_TableClass blProjAppClass = new BL_PROJ_APP_TableClass();
-        Form parentFrom;
+        Form parentForm;
         private RadioButton rbtnfgkj;
         private RadioButton rbtngkj;
         private Panel panel9;
@@ -22,7 +22,7 @@ namespace BuildLandOffer
         public DialogProject(Form form)
         {
             InitializeComponent();
-            parentFrom = form;
+            parentForm = form;
         }
         //取消
         private void btnExit_Click(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace BuildLandOffer
                         }
                         else
                         {
-                            string projectID, reportID, reportPrjParentID, reportPrjID7;
+                            string projectID, reportID, reportPrjParentID;
                             // Tag is not set in this class; ToString throws if it is still null
                             // when OK is pressed.
                             projectID = blProjBuildClass.InsertData(tbProName.Text.Trim(), Tag.ToString());
@@ -88,18 +88,17 @@ namespace BuildLandOffer
                             reportPrjID2 = blProjDataClass.InsertData(projectID, 12, Tag.ToString(), reportID, tbCtn.Text, "0");
                             reportPrjParentID = reportPrjID2;
                             // reportPrjID2 keeps the first form page's ID, which the application
-                            // row below is tied to; reportPrjID7 is overwritten by each later
-                            // page.
-                            reportPrjID7 = reportPrjID2 = blProjDataClass.InsertData(projectID, 124, Tag.ToString(), reportPrjParentID,
+                            // row below is tied to.
+                            reportPrjID2 = blProjDataClass.InsertData(projectID, 124, Tag.ToString(), reportPrjParentID,
                                 ConstValue.REPORT_NAME_TABLEFIRST, CurrencyFunction.GetTableKeyID(
                                 projectID, Tag.ToString(), "BL_PROJ_APP"));
-                            reportPrjID7 = blProjDataClass.InsertData(projectID, 125, Tag.ToString(), reportPrjParentID,
+                            blProjDataClass.InsertData(projectID, 125, Tag.ToString(), reportPrjParentID,
                                 ConstValue.REPORT_NAME_TABLESECOND, CurrencyFunction.GetTableKeyID(
                                 projectID, Tag.ToString(), "BL_PROJ_APP"));
-                            reportPrjID7 = blProjDataClass.InsertData(projectID, 126, Tag.ToString(), reportPrjParentID,
+                            blProjDataClass.InsertData(projectID, 126, Tag.ToString(), reportPrjParentID,
                                 ConstValue.REPORT_NAME_AREA, CurrencyFunction.GetTableKeyID(
                                 projectID, Tag.ToString(), "BL_PROJ_APP"));
-                            reportPrjID7 = blProjDataClass.InsertData(projectID, 127, Tag.ToString(), reportPrjParentID,
+                            blProjDataClass.InsertData(projectID, 127, Tag.ToString(), reportPrjParentID,
                                 ConstValue.REPORT_NAME_TABLEGTZK, CurrencyFunction.GetTableKeyID(
                                 projectID, Tag.ToString(), "BL_PROJ_APP"));
 
@@ -112,8 +111,8 @@ namespace BuildLandOffer
 
                             // The cast throws unless the owner passed to the constructor is a
                             // Main.
-                            Main thisFrom = (Main)parentFrom;
-                            thisFrom.CreateTreeTop(0, "");
+                            Main mainForm = (Main)parentForm;
+                            mainForm.CreateTreeTop(0, "");
                             Close();
                         }
         }

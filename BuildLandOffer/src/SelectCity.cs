@@ -308,7 +308,7 @@ namespace BuildLandOffer
         /// <summary>
         /// Raised once per top-level region during renumbering as (progress, count, title).
         /// </summary>
-        public event DataBaseProgressDelegate dataBasegressDelegate;
+        public event DataBaseProgressDelegate dataBaseProgressDelegate;
 
         /// <summary>
         /// Loaded once per dialog. Lazy expansion and child checks query this snapshot, so rows
@@ -333,10 +333,10 @@ namespace BuildLandOffer
         private int typeParent;
         private int NodeID;
 
-        private void InitForm(Form from, int typeParentPar, int nodeId, int _nodeStyle)
+        private void InitForm(Form form, int typeParentPar, int nodeId, int _nodeStyle)
         {
             #region 变量初始化
-            parentForm = from;
+            parentForm = form;
             typeParent = typeParentPar;
             NodeID = nodeId;
             nodeStyle = _nodeStyle;
@@ -411,9 +411,9 @@ namespace BuildLandOffer
             //生成树;
             if (ctnCode != 510000)
             {
-                TreeViewDataPack myUrl = new TreeViewDataPack();
+                TreeViewDataPack treeViewDataPack = new TreeViewDataPack();
 
-                dvDataTable = myUrl.GetTreeData(ctnCode, nodeStyle);
+                dvDataTable = treeViewDataPack.GetTreeData(ctnCode, nodeStyle);
 
                 DataTable currentData = CurrencyFunction.GetCurrentData(ctnCode, "CTN_CODE", "sysCanton_Code");
 
@@ -749,7 +749,7 @@ namespace BuildLandOffer
             StartUpdateData();
         }
 
-        void SelectCity_dataBasegressDelegate(int progress, int count, string title)
+        void SelectCity_dataBaseProgressDelegate(int progress, int count, string title)
         {
             frmBar.Progress = progress;
             frmBar.Max = count;
@@ -762,7 +762,7 @@ namespace BuildLandOffer
         private void StartUpdateData()
         {
             frmBar.Show();
-            this.dataBasegressDelegate += new DataBaseProgressDelegate(SelectCity_dataBasegressDelegate);
+            this.dataBaseProgressDelegate += new DataBaseProgressDelegate(SelectCity_dataBaseProgressDelegate);
             string sql = "select * from syscanton_code where parent_code=100000";
             DataTable xzqDt = CurrencyFunction.GetCurrentDataSql(sql);
             frmBar.Max = xzqDt.Rows.Count;
@@ -770,7 +770,7 @@ namespace BuildLandOffer
             {
                 // The handler attached just above forwards progress, count and title to the
                 // progress window, which must already be shown.
-                dataBasegressDelegate((i + 1), xzqDt.Rows.Count, "正在进行数据维护，这将就花费较长时间，请稍等"); //触发事件，调用用户代码为更新对话框赋值 
+                dataBaseProgressDelegate((i + 1), xzqDt.Rows.Count, "正在进行数据维护，这将就花费较长时间，请稍等"); //触发事件，调用用户代码为更新对话框赋值 
                 // Top-level sites are the row's 1-based position padded to three digits, so the
                 // 1st region gets "001" and the 12th gets "012". The numbering follows the order
                 // the query returns rows in.

@@ -67,9 +67,9 @@ namespace BuildLandOffer
 
                 // The owner must be OtherFile or the cast throws; it is refreshed before this
                 // dialog closes.
-                OtherFile c = (OtherFile)parentForm;
-                c.UpdateFileNo(fileNo);
-                c.InitForm();
+                OtherFile otherFile = (OtherFile)parentForm;
+                otherFile.UpdateFileNo(fileNo);
+                otherFile.InitForm();
 
                 Close();
             }
