@@ -216,14 +216,11 @@ namespace Valnomex.DataAccess
             cmd.CommandType = CommandType.Text;
             if (transaction != null && isTransaction)
                     cmd.Transaction = transaction;
-            object temp = cmd.ExecuteNonQuery();
+            int rows = cmd.ExecuteNonQuery();
 
             if (!isTransaction)
                 Close();
-            if (temp != null)
-                return Convert.ToInt32(temp);
-            else
-                return 0;
+            return rows;
         }
 
         #endregion
